@@ -6,7 +6,7 @@ using System.Reflection;
 
 using TP_Connect.OEM.Properties;
 
-namespace TP_Connect.OEM
+namespace CS.OEM
 {
     public class OEM_Constants : IDisposable
     {
