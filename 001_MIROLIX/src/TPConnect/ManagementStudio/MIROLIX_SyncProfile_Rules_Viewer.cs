@@ -4,10 +4,7 @@ using System.Windows.Forms;
 using System.Web;
 using Microsoft.Win32;
 using MIROLIX.TracerPlus.IO;
-using MIROLIX.Data.General;
-using MIROLIX.Data.General.SyncProfiles;
 using MIROLIX.Helpers; using MIROLIX.Device.Rfid; using MIROLIX.Helpers;using System.Data.SqlClient;
-using MIROLIX.TracerPlus.Devices;
 using CS.OEM; using MIROLIX.Helpers;
 
 namespace MIROLIX.TPConnect.ManagementStudio

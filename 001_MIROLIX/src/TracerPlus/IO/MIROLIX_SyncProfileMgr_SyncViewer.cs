@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using System.Xml.Serialization;
 using System.Xml.Schema;
 using MIROLIX.TracerPlus.IO;
-using MIROLIX.TPConnect.Server;
-using MIROLIX.TPConnect.Server.Entities;
 using System.Runtime.Remoting.Activation;
 using System.Runtime.Remoting.Contexts;
 using System.Runtime.Remoting.Lifetime;

@@ -4,10 +4,8 @@ using System.Collections; using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using MIROLIX.TPC.SyncEngineRFID;
 using System.Drawing;
-using System.Data.SqlClient; using MIROLIX.Data.General;
-using MIROLIX.Data.General.SyncProfiles;
+using System.Data.SqlClient;
 
 namespace MIROLIX.TracerPlus.IO
 {

@@ -4,7 +4,6 @@ using System.Drawing;
 using MIROLIX.TPConnect;
 
 #region Using_For_TPC_Error_Codes
-using mirolix = MIROLIX.TPC;
 using System;
 #endregion
 
