@@ -56,8 +56,8 @@ namespace CS_API
 
 			try {
 				tcpClient = new TcpClient();
-				// TcpClient.ReceiveTimeout is in milliseconds, so reads here give up after 10 ms
-				// rather than 10 seconds.
+				// TcpClient.ReceiveTimeout is in milliseconds; the socket client waits for each reply
+				// up to the server's CommReadTimeout seconds, so these 10 ms do not cut it short.
 				tcpClient.ReceiveTimeout = 10;
 				tcpClient.Connect(this.Host, this.Port);
 
