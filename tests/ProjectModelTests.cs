@@ -145,6 +145,11 @@ namespace TPConnect.Tests
             pMgr.Profiles.Remove(pNew);
             Assert.Equal(new[] { "Add Third", "Remove Third" }, aEvents);
 
+            pMgr.Profiles.ListChanged += (s, e) => aEvents.Add(e.PropertyDescriptor == null ? "" : e.PropertyDescriptor.Name);
+            pMgr.Profiles[0].SyncProcessList[0].DataSet_Source = new MIROLIX_DataSet { DSNType = eMIROLIX_DSNType.DSN_Rfid, DeviceId = 1 };
+            Assert.Contains("DataSet_Source", aEvents);
+            Assert.Contains("ActiveProcessesNotRunning", aEvents);
+
             pMgr.ProfilePropertyChanged = false;
             pMgr.Profiles[0].SyncProcessList[0].LastSyncStatus = "OK";
             Assert.False(pMgr.ProfilePropertyChanged);

@@ -207,7 +207,7 @@ namespace MIROLIX.Data
 
         /// <summary>
         /// Writes rows into Data by UpdateType, matching columns by name and adding the ones Data
-        /// lacks. Call save() to write them to the file.
+        /// lacks. Call load() before, so that the file's rows are kept, and save() after.
         /// </summary>
         public void postRows(DataTable pRows)
         {

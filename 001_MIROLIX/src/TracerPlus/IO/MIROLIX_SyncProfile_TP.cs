@@ -93,7 +93,6 @@ namespace MIROLIX.TracerPlus.IO
         /// <summary>
         /// The source of the profile's first process; see the class summary for its change event.
         /// </summary>
-        [Browsable(false)]
         public MIROLIX_DataSet DataSet_Source
         {
             get
@@ -275,12 +274,14 @@ namespace MIROLIX.TracerPlus.IO
 
         private void _handleLiveSessionListChanged(object sender, ListChangedEventArgs e)
         {
-            if (e.ListChangedType == ListChangedType.ItemAdded && m_aLiveSessionList[e.NewIndex].KeySyncProcess != null)
+            bool bKeyChanged = e.ListChangedType == ListChangedType.ItemAdded ||
+                (e.ListChangedType == ListChangedType.ItemChanged && e.PropertyDescriptor != null && e.PropertyDescriptor.Name == "KeySyncProcess");
+            if (bKeyChanged && m_aLiveSessionList[e.NewIndex].KeySyncProcess != null)
             {
                 m_aLiveSessionList[e.NewIndex].KeySyncProcess.ParentProfile = this;
             }
             _setChanged(false);
-            if (e.ListChangedType != ListChangedType.ItemChanged)
+            if (bKeyChanged || e.ListChangedType != ListChangedType.ItemChanged)
             {
                 _fireActiveStateChanged();
             }
