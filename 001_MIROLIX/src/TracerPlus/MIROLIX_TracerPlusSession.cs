@@ -1,6 +1,5 @@
 using MIROLIX.TracerPlus;
 using MIROLIX.TracerPlus.Session;
-using MIROLIX.TracerPlus.IO;
 using MIROLIX.Helpers;
 
 namespace MIROLIX.TracerPlus

@@ -217,10 +217,9 @@ namespace MIROLIX.TracerPlus.Controls
             }
             //Add the column and tag it to the field.
             {
-                // Every restored column gets the same placeholder name and header. Only the Tag
-                // tells the columns apart.
-                int i = m_pControl.Columns.Add("New Col", "New Col");
-                m_pControl.Columns[i].Name = "New Col";
+                // A restored column is named and headed after its field, as addField does.
+                int i = m_pControl.Columns.Add(fieldTemp.Name, fieldTemp.Name);
+                m_pControl.Columns[i].Name = fieldTemp.Name;
                 m_pControl.Columns[i].Tag = fieldTemp;
             }
         }
@@ -327,9 +326,12 @@ namespace MIROLIX.TracerPlus.Controls
             foreach (XmlNode nodeCol in nodeColumns.ChildNodes)
             {
                 // A missing or unreadable fieldindex is passed on as -1. Columns are added in file
-                // order, so the saved column order is restored.
+                // order, so the saved column order is restored, with the width written for each.
                 int tempFldInd = MIROLIX_XmlHelper.AttributeAsInt(nodeCol, XML_ATTRIB_FIELDINDEX, -1);
                 addColumnForFieldIndex(tempFldInd);
+                DataGridViewColumn col = findColByFieldIndex(tempFldInd);
+                if (col != null)
+                    col.Width = MIROLIX_XmlHelper.AttributeAsInt(nodeCol, XML_ATTRIB_COLWIDTH, col.Width);
             }
         }
 

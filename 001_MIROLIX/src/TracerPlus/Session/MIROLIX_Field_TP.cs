@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using MIROLIX.Data;
 using System.Globalization;
-using MIROLIX.Device.Rfid;
 
 namespace MIROLIX.TracerPlus.Session
 {
@@ -297,9 +296,12 @@ namespace MIROLIX.TracerPlus.Session
         {
             get { return FieldType == eMIROLIX_FieldType.Calculated || FieldType == eMIROLIX_FieldType.Both; }
         }
+        /// <summary>
+        /// A lookup is not a field type: any field whose lookup options are enabled looks up.
+        /// </summary>
         public bool IsLookup
         {
-            get { return (FieldType == eMIROLIX_FieldType.Calculated || FieldType == eMIROLIX_FieldType.Both); }
+            get { return LookupEnabled; }
         }
         #endregion // type bools
 
@@ -889,7 +891,7 @@ namespace MIROLIX.TracerPlus.Session
                     foreach (MIROLIX_FieldValidator_TP val in Validators)
                         val.SilentError = value;
                     FirePropertyChanged("Validation_SilentError");
-                    FirePropertyChanged("ValidationDisplayError");
+                    FirePropertyChanged("Validation_DisplayError");
                 }
             }
         }
@@ -909,7 +911,7 @@ namespace MIROLIX.TracerPlus.Session
                     foreach (MIROLIX_FieldValidator_TP val in Validators)
                         val.SubmitOnError = value;
                     FirePropertyChanged("Validation_SubmitOnError");
-                    FirePropertyChanged("ValidationDisplayError");
+                    FirePropertyChanged("Validation_DisplayError");
                 }
             }
         }
@@ -1420,7 +1422,7 @@ namespace MIROLIX.TracerPlus.Session
                 if (value != m_bValidation_GotoFieldOnErrorEnabled)
                 {
                     m_bValidation_GotoFieldOnErrorEnabled = value;
-                    FirePropertyChanged("Validation_GotoFieldOnErrorEnabled");
+                    FirePropertyChanged("Validation_UseGotoFieldOnError");
                 }
             }
         }
@@ -1719,12 +1721,16 @@ namespace MIROLIX.TracerPlus.Session
         private void _readNode_AfterScan(XmlNode node)
         {
             // A goto index that points past the fields read so far gets a placeholder field from
-            // Session.addField, so forward references resolve. The attribute defaults to -1, which
-            // is also passed to the session lookup when it is missing.
+            // Session.addField, so forward references resolve. A missing attribute gives -1, which
+            // leaves the goto field as it is (null is ignored by the setter).
             int nIndex = MIROLIX_XmlHelper.AttributeAsInt(node, XML_ATTRIB_GOTOFIELD, -1);
-            MIROLIX_Field_TP pF = (MIROLIX_Field_TP)Session.getFieldByFieldIndex(nIndex);
-            if (pF == null)
-                pF = (MIROLIX_Field_TP)Session.addField(nIndex);
+            MIROLIX_Field_TP pF = null;
+            if (nIndex >= 0)
+            {
+                pF = (MIROLIX_Field_TP)Session.getFieldByFieldIndex(nIndex);
+                if (pF == null)
+                    pF = (MIROLIX_Field_TP)Session.addField(nIndex);
+            }
             GotoField = pF;
             AutoSubmit = MIROLIX_XmlHelper.AttributeAsBool(node, XML_ATTRIB_AUTOSUBMIT, false);
             ClearOnSubmit = MIROLIX_XmlHelper.AttributeAsBool(node, XML_ATTRIB_CLEARONSUBMIT, true);
@@ -1888,8 +1894,10 @@ namespace MIROLIX.TracerPlus.Session
             VariableStartValue = MIROLIX_XmlHelper.AttributeAsInt(nodeVar, XML_ATTRIB_VARSTARTVAL, 1);
             VariableIncrementValue = MIROLIX_XmlHelper.AttributeAsInt(nodeVar, XML_ATTRIB_VARINCVAL, 1);
             VariableCustomSqlValue = MIROLIX_XmlHelper.AttributeAsString(nodeVar, XML_ATTRIB_VARSQLVAL, "");
-            int nVarSrcFldIndex = MIROLIX_XmlHelper.AttributeAsInt(nodeVar, XML_ATTRIB_VARINPUTSOURCE, 0);
-            VariableFieldSource = (MIROLIX_Field_TP)Session.addField(nVarSrcFldIndex);
+            // The source is written only when one is set, so a missing attribute leaves it unset.
+            int nVarSrcFldIndex = MIROLIX_XmlHelper.AttributeAsInt(nodeVar, XML_ATTRIB_VARINPUTSOURCE, -1);
+            if (nVarSrcFldIndex >= 0)
+                VariableFieldSource = (MIROLIX_Field_TP)Session.addField(nVarSrcFldIndex);
 
         }
         private void _readNode_BlobOptions(XmlNode node)
@@ -2277,18 +2285,18 @@ namespace MIROLIX.TracerPlus.Session
             {
                 if (FieldType != eMIROLIX_FieldType.RadioButton)
                 {
-                    sReadOnly = "data-readonly=\"1\"";
+                    sReadOnly = " data-readonly=\"1\"";
                     sReadOnly += " readonly";
                 }
                 else
                 {
                     // Radio buttons are made disabled instead of read-only.
-                    sReadOnly = "disabled";
+                    sReadOnly = " disabled";
                 }
             }
             else if (RestrictListItems && FieldType == eMIROLIX_FieldType.DropDownList)
             {
-                sReadOnly = "data-readonly=\"1\"";
+                sReadOnly = " data-readonly=\"1\"";
                 sReadOnly += " readonly";
             }
             string sAutoFind = "";
@@ -2304,8 +2312,6 @@ namespace MIROLIX.TracerPlus.Session
             if (UpdateOnSubmit)
             {
                 sUpdateField = " data-updatevalue=\"1\"";
-                sUpdateField += " data-updatevalue=\"" + UpdateOnSubmit.GetHashCode()
-                    + "\"";
             }
             string scmdLU = "";
             // Lookup attributes are emitted only when a trigger field and a source session are
@@ -2338,7 +2344,6 @@ namespace MIROLIX.TracerPlus.Session
             string sCalcOptions = "";
             // Operands are numbered from 1. A constant 3 is written as c(3) and field 4 as f(4).
             int nOpParamIndex = 1;
-            RegionInfo CurrentRegion;
             if (FieldType == eMIROLIX_FieldType.Calculated)
             {
                 sCalcOptions = " data-operation=\"" + CalcFieldOperation.ToString().ToUpper() + "\"";
@@ -2356,7 +2361,9 @@ namespace MIROLIX.TracerPlus.Session
                     sCalcOptions += " data-param_starttype=\"" + (CalcFieldOptions.Formula.ParseStart.DelimiterType).GetHashCode() + "\"";
                     sCalcOptions += " data-op1=\"f(" + CalcFieldOptions.Formula.StringCalcSourceField.FieldIndex + ")\"";
                 }
-                // handlearitmetic operands
+                // handlearitmetic operands; LEFT, MID and RIGHT have only the source operand
+                // written above
+                else
                 foreach (MIROLIX_CalcOperand aOp in CalcFieldOptions.Formula.MathCalcsOperands)
                 {
                     sCalcOptions += " data-op" + nOpParamIndex + "=\"";
@@ -2370,12 +2377,10 @@ namespace MIROLIX.TracerPlus.Session
                     nOpParamIndex++;
                 }
                 // The currency symbol comes from the culture of the machine that builds the page,
-                // not from the device.
-                CurrentRegion = new RegionInfo(System.Globalization.CultureInfo.CurrentCulture.LCID);
-
+                // not from the device; a neutral or the invariant culture has one too.
                 sCalcOptions += " data-deccount=\"" + CalcFieldOptions.DecimalPlaceCount + "\"";
                 if (CalcFieldOptions.DisplayCurrencySymbol)
-                    sCalcOptions += " data-currency=\"" + CurrentRegion.CurrencySymbol + "\"";
+                    sCalcOptions += " data-currency=\"" + CultureInfo.CurrentCulture.NumberFormat.CurrencySymbol + "\"";
             }
             else if (FieldType == eMIROLIX_FieldType.Variable)
             {

@@ -102,9 +102,6 @@ namespace MIROLIX.TracerPlus.Session
         [field: NonSerialized]
         public event PropertyChangedEventHandler PropertyChanged;
 
-        [field: NonSerialized]
-        public event CollectionChangeEventHandler CollectionChanged;
-
         public bool DataChanged
         {
             get { return m_bDataChanged; }
@@ -1304,6 +1301,7 @@ namespace MIROLIX.TracerPlus.Session
             pXMLDest.WriteRaw("\r\n");
             _xmlWriteFiltersInfo(pXMLDest);
             pXMLDest.WriteRaw("\r\n");
+            _xmlWriteUpdateOptions(pXMLDest);
             pXMLDest.WriteRaw("\r\n");
             _xmlWriteFieldsInfo(pXMLDest);
             pXMLDest.WriteRaw("\r\n");
@@ -1476,14 +1474,13 @@ namespace MIROLIX.TracerPlus.Session
         }
 
         /// <summary>
-        /// Raises a new args object with the same action and element, then always reports
-        /// "HasFields", since any add or remove can change it.
+        /// Raises the base CollectionChanged event (which the formulas' operands listen to) with a
+        /// new args object of the same action and element, then always reports "HasFields", since
+        /// any add or remove can change it.
         /// </summary>
         protected void FireCollectionChanged(CollectionChangeEventArgs ccevent)
         {
-            var collHandler = CollectionChanged;
-            if (collHandler != null)
-                collHandler(this, new CollectionChangeEventArgs(ccevent.Action, ccevent.Element));
+            OnCollectionChanged(new CollectionChangeEventArgs(ccevent.Action, ccevent.Element));
 
             FirePropertyChanged("HasFields");
         }
