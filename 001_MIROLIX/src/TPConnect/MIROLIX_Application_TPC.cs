@@ -639,6 +639,7 @@ namespace MIROLIX.TPConnect
                 SyncMgr.TPConnectServer.CommReadTimeout = ApplicationPrefs.CommReadTimeout;
                 SyncMgr.TPConnectServer.EventLogger = this.EventLogger;                
                 SyncMgr.TPConnectServer.EncryptData = ApplicationPrefs.EncryptData;
+                SyncMgr.TPConnectServer.AcceptCommandMessages = ApplicationPrefs.AcceptCommandMessages;
                 SyncMgr.TPConnectServer.EventLogger.LoggingLevel = EventLogger.LoggingLevel;
                 SyncMgr.TPConnectServer.startServer();
             }

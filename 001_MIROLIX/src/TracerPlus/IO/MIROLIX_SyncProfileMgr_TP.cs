@@ -9,6 +9,7 @@ using MIROLIX.Data;
 using MIROLIX.Device.Rfid;
 using MIROLIX.Helpers;
 using MIROLIX.IO;
+using MIROLIX.TPConnect;
 
 namespace MIROLIX.TracerPlus.IO
 {
@@ -37,6 +38,7 @@ namespace MIROLIX.TracerPlus.IO
         private readonly MIROLIX_SyncProfileList m_aProfiles;
         private readonly MIROLIX_DeviceMgr_Rfid m_pDeviceMgr;
         private MIROLIX_EventLogger m_pEventLogger = null;
+        private MIROLIX_SyncMgr_TPC m_pSyncMgr = null;
         private List<MIROLIX_DataProviderFilterList> m_aDataProviderFilters = new List<MIROLIX_DataProviderFilterList>();
         private readonly MIROLIX_ProgressNotifier m_pProgressNotifier_SaveLoad = new MIROLIX_ProgressNotifier();
         private bool m_bProfilePropertyChanged = false;
@@ -125,6 +127,23 @@ namespace MIROLIX.TracerPlus.IO
         {
             get { return m_pEventLogger; }
             set { m_pEventLogger = value; }
+        }
+
+        /// <summary>
+        /// The application's sync manager; the project given to it becomes the one it syncs and
+        /// its server serves.
+        /// </summary>
+        public MIROLIX.TPConnect.MIROLIX_SyncMgr_TPC SyncMgr
+        {
+            get { return m_pSyncMgr; }
+            set
+            {
+                m_pSyncMgr = value;
+                if (m_pSyncMgr != null)
+                {
+                    m_pSyncMgr.ProfileMgr = this;
+                }
+            }
         }
 
         public List<MIROLIX_DataProviderFilterList> DataProviderFilters
