@@ -1,5 +1,8 @@
 using System;
+using System.ComponentModel;
 using System.Windows.Forms;
+
+using MIROLIX.Net;
 
 namespace TPConnect_SyncServer
 {
@@ -12,6 +15,7 @@ namespace TPConnect_SyncServer
     {
         #region Private Fields
         private MIROLIX_SocketServer_TPC_Controller m_pController = null;
+        private MIROLIX_SocketServer_Status m_pServerStatus = null;
         #endregion
 
         #region "=====[ VS - Designer ]==============================================================================="
@@ -32,6 +36,10 @@ namespace TPConnect_SyncServer
             if (disposing && (components != null))
             {
                 components.Dispose();
+            }
+            if (disposing)
+            {
+                _watchServerStatus(null);
             }
             base.Dispose(disposing);
         }
@@ -170,10 +178,54 @@ namespace TPConnect_SyncServer
         #endregion
 
         #region Properties
+        /// <summary>
+        /// The controller binds the labels; the viewer follows the status of its server.
+        /// </summary>
         public MIROLIX_SocketServer_TPC_Controller Controller
         {
             get { return m_pController; }
-            set { m_pController = value; }
+            set
+            {
+                m_pController = value;
+                _watchServerStatus((m_pController != null && m_pController.SocketServer != null) ? m_pController.SocketServer.ServerStatus : null);
+            }
+        }
+        #endregion
+
+        #region Private Methods
+        /// <summary>
+        /// Mono's simple bindings do not listen to INotifyPropertyChanged (only to "...Changed"
+        /// events), so each change of the status re-reads the bound labels.
+        /// </summary>
+        private void _watchServerStatus(MIROLIX_SocketServer_Status pServerStatus)
+        {
+            if (m_pServerStatus != null)
+            {
+                m_pServerStatus.PropertyChanged -= new PropertyChangedEventHandler(_handleServerStatusChanged);
+            }
+            m_pServerStatus = pServerStatus;
+            if (m_pServerStatus != null)
+            {
+                m_pServerStatus.PropertyChanged += new PropertyChangedEventHandler(_handleServerStatusChanged);
+            }
+        }
+
+        private void _handleServerStatusChanged(object sender, PropertyChangedEventArgs e)
+        {
+            if (IsDisposed || InvokeRequired)
+            {
+                return;
+            }
+            foreach (Control pLabel in new Control[] { lblRunningSince, lblBytesIn, lblBytesOut, lblMessagesProcessed, lblClientCount })
+            {
+                foreach (Binding pBinding in pLabel.DataBindings)
+                {
+                    if (pBinding.BindingMemberInfo.BindingMember == e.PropertyName)
+                    {
+                        pBinding.ReadValue();
+                    }
+                }
+            }
         }
         #endregion
     }
