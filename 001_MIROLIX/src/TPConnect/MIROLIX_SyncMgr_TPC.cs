@@ -13,7 +13,7 @@ namespace MIROLIX.TPConnect
 {
     /// <summary>
     /// The application's sync manager: it owns the sync server (TPConnectServer, made in the
-    /// constructor so that it is never null) and passes its settings and the project on to it,
+    /// constructor so that it is never null), whose settings and project are the manager's,
     /// syncs the project's processes on demand, and records each sync and each reader start or
     /// stop in the activity list of its controller (the Sync Activity view).
     /// </summary>
@@ -22,13 +22,6 @@ namespace MIROLIX.TPConnect
         #region Private Fields
         private readonly MIROLIX_SocketServer_TPC m_pTPConnectServer = new MIROLIX_SocketServer_TPC();
         private MIROLIX_SyncMgr_TPC_Controller m_pSyncMgrController = null;
-        private MIROLIX_SyncProfileMgr_TP m_pProfileMgr = null;
-        private MIROLIX_LicenseMgr_TPConnect m_pLicenseMgr = null;
-        private MIROLIX_EventLogger m_pEventLogger = null;
-        private string m_sName = "";
-        private bool m_bEncryptData = false;
-        private bool m_bAcceptCommandMessages = true;
-        private bool m_bTrialMode = false;
         #endregion
 
         #region Properties
@@ -52,84 +45,59 @@ namespace MIROLIX.TPConnect
         /// </summary>
         public MIROLIX_SyncProfileMgr_TP ProfileMgr
         {
-            get { return m_pProfileMgr; }
+            get { return m_pTPConnectServer.ProfileMgr; }
             set
             {
-                if (value == m_pProfileMgr)
+                if (value == ProfileMgr)
                 {
                     return;
                 }
-                if (m_pProfileMgr != null)
+                if (ProfileMgr != null)
                 {
-                    m_pProfileMgr.DeviceMgr.DeviceStartedStopped -= new DeviceStartStopEventHandler(_handleDeviceStartedStopped);
-                }
-                m_pProfileMgr = value;
-                if (m_pProfileMgr != null)
-                {
-                    m_pProfileMgr.DeviceMgr.DeviceStartedStopped += new DeviceStartStopEventHandler(_handleDeviceStartedStopped);
+                    ProfileMgr.DeviceMgr.DeviceStartedStopped -= new DeviceStartStopEventHandler(_handleDeviceStartedStopped);
                 }
                 m_pTPConnectServer.ProfileMgr = value;
+                if (value != null)
+                {
+                    value.DeviceMgr.DeviceStartedStopped += new DeviceStartStopEventHandler(_handleDeviceStartedStopped);
+                }
             }
         }
 
         public MIROLIX_LicenseMgr_TPConnect LicenseMgr
         {
-            get { return m_pLicenseMgr; }
-            set
-            {
-                m_pLicenseMgr = value;
-                m_pTPConnectServer.LicenseMgr = value;
-            }
+            get { return m_pTPConnectServer.LicenseMgr; }
+            set { m_pTPConnectServer.LicenseMgr = value; }
         }
 
         public MIROLIX_EventLogger EventLogger
         {
-            get { return m_pEventLogger; }
-            set
-            {
-                m_pEventLogger = value;
-                m_pTPConnectServer.EventLogger = value;
-            }
+            get { return m_pTPConnectServer.EventLogger; }
+            set { m_pTPConnectServer.EventLogger = value; }
         }
 
         public string Name
         {
-            get { return m_sName; }
-            set
-            {
-                m_sName = value;
-                m_pTPConnectServer.Name = value;
-            }
+            get { return m_pTPConnectServer.Name; }
+            set { m_pTPConnectServer.Name = value; }
         }
 
         public bool EncryptData
         {
-            get { return m_bEncryptData; }
-            set
-            {
-                m_bEncryptData = value;
-                m_pTPConnectServer.EncryptData = value;
-            }
+            get { return m_pTPConnectServer.EncryptData; }
+            set { m_pTPConnectServer.EncryptData = value; }
         }
 
         public bool AcceptCommandMessages
         {
-            get { return m_bAcceptCommandMessages; }
-            set
-            {
-                m_bAcceptCommandMessages = value;
-                m_pTPConnectServer.AcceptCommandMessages = value;
-            }
+            get { return m_pTPConnectServer.AcceptCommandMessages; }
+            set { m_pTPConnectServer.AcceptCommandMessages = value; }
         }
 
         public bool TrialMode
         {
-            get { return m_bTrialMode; }
-            set
-            {
-                m_bTrialMode = value;
-                m_pTPConnectServer.TrialMode = value;
-            }
+            get { return m_pTPConnectServer.TrialMode; }
+            set { m_pTPConnectServer.TrialMode = value; }
         }
         #endregion
 
@@ -200,9 +168,9 @@ namespace MIROLIX.TPConnect
             catch (Exception ex)
             {
                 sResult = "Error. " + ex.Message;
-                if (m_pEventLogger != null)
+                if (EventLogger != null)
                 {
-                    m_pEventLogger.logException(ex, sProfileName + " - " + pProcess.Name);
+                    EventLogger.logException(ex, sProfileName + " - " + pProcess.Name);
                 }
             }
 
