@@ -11,7 +11,8 @@ namespace MIROLIX.Device.Rfid
 
     /// <summary>
     /// The project's RFID readers. Raises DeviceStartedStopped, with the reader as sender,
-    /// whenever a reader's Started changes.
+    /// whenever a reader's Started changes, and hands each tag a reader of the list reads to the
+    /// project.
     /// </summary>
     public partial class MIROLIX_DeviceMgr_Rfid
     {
@@ -133,6 +134,13 @@ namespace MIROLIX.Device.Rfid
         #region Private Methods
         private void _handleReaderListChanged(object sender, ListChangedEventArgs e)
         {
+            if (e.ListChangedType == ListChangedType.ItemAdded)
+            {
+                MIROLIX_Device_Rfid pAdded = m_aReaderList[e.NewIndex];
+                pAdded.TagRead -= new MIROLIX_TagReadEventHandler(_handleTagRead);
+                pAdded.TagRead += new MIROLIX_TagReadEventHandler(_handleTagRead);
+                return;
+            }
             if (e.ListChangedType != ListChangedType.ItemChanged || e.PropertyDescriptor == null || e.PropertyDescriptor.Name != "Started")
             {
                 return;
@@ -141,6 +149,17 @@ namespace MIROLIX.Device.Rfid
             if (DeviceStartedStopped != null)
             {
                 DeviceStartedStopped(pReader, pReader.Started);
+            }
+        }
+
+        /// <summary>
+        /// A reader removed from the list keeps this handler, so only readers still in it count.
+        /// </summary>
+        private void _handleTagRead(MIROLIX_Device_Rfid pReader, string sTagId)
+        {
+            if (m_pProfileMgr != null && m_aReaderList.Contains(pReader))
+            {
+                m_pProfileMgr.postTagRead(pReader, sTagId);
             }
         }
         #endregion

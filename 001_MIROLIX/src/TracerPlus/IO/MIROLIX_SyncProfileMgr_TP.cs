@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml;
@@ -33,7 +34,7 @@ namespace MIROLIX.TracerPlus.IO
         private string m_sWorkingFilenameWithPath = null;
         private string m_sExportFilenameWithPath = "";
         private string m_sEmulatorFilenameWithPath = "";
-        private Form m_pEmulatedEnvironment = null;
+        private frmRfidEmulator m_pEmulatedEnvironment = null;
         private readonly MIROLIX_SyncProfileList m_aProfiles;
         private readonly MIROLIX_DeviceMgr_Rfid m_pDeviceMgr;
         private MIROLIX_EventLogger m_pEventLogger = null;
@@ -42,6 +43,7 @@ namespace MIROLIX.TracerPlus.IO
         private bool m_bProfilePropertyChanged = false;
         private bool m_bProcessSyncStatusPropertyChanged = false;
         private bool m_bLoading = false;
+        private readonly object m_pReadLock = new object();
         #endregion
 
         public event CollectionChangeEventHandler CollectionChanged;
@@ -104,11 +106,19 @@ namespace MIROLIX.TracerPlus.IO
 
         /// <summary>
         /// The open Virtual Site Survey window the emulated readers read from; null when closed.
+        /// It lists this project's readers.
         /// </summary>
-        public Form EmulatedEnvironment
+        public frmRfidEmulator EmulatedEnvironment
         {
             get { return m_pEmulatedEnvironment; }
-            set { m_pEmulatedEnvironment = value; }
+            set
+            {
+                m_pEmulatedEnvironment = value;
+                if (value != null)
+                {
+                    value.DeviceMgr = m_pDeviceMgr;
+                }
+            }
         }
 
         public BindingList<MIROLIX_SyncProfile_TP> Profiles
@@ -281,6 +291,51 @@ namespace MIROLIX.TracerPlus.IO
                 }
             }
             return false;
+        }
+
+        /// <summary>
+        /// A tag read by a reader becomes one row (tag id, reader name, time) in the reader data
+        /// set of each active process of that reader and in the process's destination, whose file
+        /// is written at once. initDataSetsForRead() has loaded them.
+        /// </summary>
+        public void postTagRead(MIROLIX_Device_Rfid pReader, string sTagId)
+        {
+            lock (m_pReadLock)
+            {
+                foreach (MIROLIX_SyncProfile_TP pProfile in m_aProfiles)
+                {
+                    foreach (MIROLIX_SyncProcess_TP pProcess in pProfile.getProcesses())
+                    {
+                        if (!pProcess.IsActive || pProcess.DataSet_Source.DeviceId != pReader.DeviceId)
+                        {
+                            continue;
+                        }
+                        try
+                        {
+                            DataTable pReads = pProcess.DataSet_Source.Data;
+                            DataRow pRow = pReads.NewRow();
+                            pRow[MIROLIX_DataSet.COL_TAGID] = sTagId;
+                            pRow[MIROLIX_DataSet.COL_READERNAME] = pReader.Name;
+                            pRow[MIROLIX_DataSet.COL_READTIME] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                            pReads.Rows.Add(pRow);
+                            if (pProcess.DataSet_Dest != null)
+                            {
+                                DataTable pRows = pReads.Clone();
+                                pRows.ImportRow(pRow);
+                                pProcess.DataSet_Dest.postRows(pRows);
+                                pProcess.DataSet_Dest.save();
+                            }
+                        }
+                        catch (Exception ex)
+                        {
+                            if (m_pEventLogger != null)
+                            {
+                                m_pEventLogger.logException(ex, pProfile.Name + " - " + pProcess.Name);
+                            }
+                        }
+                    }
+                }
+            }
         }
         #endregion
 
