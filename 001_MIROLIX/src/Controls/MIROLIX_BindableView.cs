@@ -22,19 +22,4 @@ namespace MIROLIX.Controls
   {
     Form IEditForm { get; set; }
   }
-
-  public enum eMIROLIX_ViewerFormType
-  {
-    /// <summary>
-    /// Explicit values keep stored settings stable if members are reordered.
-    /// </summary>
-    Tabs = 0,
-    MDIChild = 1,
-  }
-
-  public enum eMIROLIX_NavigateWith
-  {
-    Tree = 0,
-    ButtonBar = 1,
-  }
 }

@@ -5,7 +5,7 @@ namespace MIROLIX.TPConnect
     using MIROLIX.Helpers;
     using MIROLIX.Lib;
     using MIROLIX.Net;
-    using CS.OEM;
+    using global::CS.OEM;
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
@@ -419,7 +419,14 @@ namespace MIROLIX.TPConnect
         public bool AcceptCommandMessages
         {
             get { return this.m_bAcceptCommandMessages; }
-            set { this.m_bAcceptCommandMessages = value; }
+            set
+            {
+                if (value != this.m_bAcceptCommandMessages)
+                {
+                    this.m_bAcceptCommandMessages = value;
+                    this.FirePropertyChanged("AcceptCommandMessages");
+                }
+            }
         }
 
         public bool PendingServerChanges

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using MIROLIX.Device.Rfid;
 using MIROLIX.TPConnect.ManagementStudio;
 using CS.OEM;
 
@@ -66,7 +65,7 @@ namespace MIROLIX.TPConnect.ManagementStudio
         // Mod 2019/01/16 - Added OEM branding for app.  Required to support resetting branding in Management Studio operating mode
         private void _initForOEM()
         {
-            using (CS.OEM.OEM_Constants oem = new OEM_Constants())
+            using (global::CS.OEM.OEM_Constants oem = new OEM_Constants())
             {
                 this.imgConnect.Image = (Image)oem.AboutLogo;
                 this.lblVersion.Text = oem.Application_Version;
@@ -87,7 +86,7 @@ namespace MIROLIX.TPConnect.ManagementStudio
             // address opened can differ from the link's displayed text, which comes from
             // About_ContactURL.
             string site = "http://www.example-vendor.example";
-            using (CS.OEM.OEM_Constants oem = new OEM_Constants())
+            using (global::CS.OEM.OEM_Constants oem = new OEM_Constants())
             {
                 site = oem.ProductWebsite_URL;
             }
