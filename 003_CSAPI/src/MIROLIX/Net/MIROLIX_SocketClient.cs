@@ -145,8 +145,13 @@ namespace MIROLIX.Net
 			{
 				double dWaitMicros = ( dtDeadline - DateTime.UtcNow ).TotalMilliseconds * 1000;
 				int nWaitMicros = (int)Math.Max( 0, Math.Min( int.MaxValue, dWaitMicros ) );
+				// Poll may return early under Mono, so only the deadline ends the wait.
 				if( !pSocket.Poll( nWaitMicros, SelectMode.SelectRead ) )
+				{
+					if( DateTime.UtcNow < dtDeadline )
+						continue;
 					return null;
+				}
 
 				int nBytes = pStream.Read( aBuffer, nRead, nCount - nRead );
 				if( nBytes <= 0 )
