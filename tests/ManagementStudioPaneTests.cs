@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using MIROLIX.Data;
+using MIROLIX.Helpers;
+using MIROLIX.TracerPlus.IO;
+using Xunit;
+
+namespace TPConnect.Tests
+{
+    /// <summary>
+    /// The Management Studio's panes, built from a project as the main window builds them. They
+    /// share the tray tests' collection: Mono's windows crash when two threads make them at once.
+    /// </summary>
+    [Collection("ServiceControl")]
+    public class ManagementStudioPaneTests : IDisposable
+    {
+        private readonly string m_sDir = Path.Combine(Path.GetTempPath(), "pane_" + Guid.NewGuid().ToString("N"));
+        private readonly List<Form> m_aForms = new List<Form>();
+
+        public void Dispose()
+        {
+            m_aForms.ForEach(f => f.Dispose());
+            if (Directory.Exists(m_sDir))
+            {
+                Directory.Delete(m_sDir, true);
+            }
+        }
+
+        private T show<T>(Form pForm) where T : Form
+        {
+            m_aForms.Add(pForm);
+            pForm.Show();
+            return (T)pForm;
+        }
+
+        private static Control find(Control pParent, string sName)
+        {
+            return MIROLIX_FormHelper.getControlByName(pParent, sName);
+        }
+
+        private static void paths(TreeNodeCollection aNodes, string sParent, List<string> aPaths)
+        {
+            foreach (TreeNode pNode in aNodes)
+            {
+                aPaths.Add(sParent + pNode.Text);
+                paths(pNode.Nodes, sParent + pNode.Text + "/", aPaths);
+            }
+        }
+
+        [Fact]
+        public void configureAddsAProfileAProcessAndAReaderThatTheDataViewerFollows()
+        {
+            MIROLIX_SyncProfileMgr_TP pMgr = new MIROLIX_SyncProfileMgr_TP();
+            Form pData = show<Form>(new MIROLIX_SyncProfileMgr_Data_Controller(pMgr).EditForm);
+            MIROLIX_SyncProfileMgr_TP_Viewer pViewer = show<MIROLIX_SyncProfileMgr_TP_Viewer>(new MIROLIX_SyncProfileMgr_TP_Controller(pMgr).EditForm);
+
+            ((Button)find(pViewer, "btnAddProfile")).PerformClick();
+            ((Button)find(pViewer, "btnAddProcess")).PerformClick();
+            ((Button)find(pViewer, "btnAddReader")).PerformClick();
+
+            Assert.True(pMgr.ProfilePropertyChanged);
+            Assert.Same(pMgr.DeviceMgr.ReaderList[0], pViewer.SelectedItem);
+            List<string> aPaths = new List<string>();
+            paths(((TreeView)find(pViewer, "treeProfiles")).Nodes, "", aPaths);
+            Assert.Equal(new[] { "Profiles", "Profiles/Profile 1", "Profiles/Profile 1/Process 1", "Readers", "Readers/Reader 1" }, aPaths);
+            Assert.Equal("Profile 1", ((TabControl)find(pData, "tabProfiles")).TabPages[0].Text);
+
+            ((Button)find(pViewer, "btnRemove")).PerformClick();
+            Assert.Empty(pMgr.DeviceMgr.ReaderList);
+        }
+
+        [Fact]
+        public void dataViewerShowsTheRowsOfTheSelectedProcess()
+        {
+            Directory.CreateDirectory(m_sDir);
+            File.WriteAllText(Path.Combine(m_sDir, "in.txt"), "Id,Name\n1,a\n2,b\n");
+            MIROLIX_SyncProfileMgr_TP pMgr = new MIROLIX_SyncProfileMgr_TP();
+            MIROLIX_SyncProfile_TP pProfile = new MIROLIX_SyncProfile_TP { Name = "P" };
+            pProfile.SyncProcessList.Add(new MIROLIX_SyncProcess_TP(null)
+            {
+                Name = "Copy",
+                DataSet_Source = new MIROLIX_DataSet { Folder = m_sDir, FileName = "in.txt" },
+                DataSet_Dest = new MIROLIX_DataSet { Folder = m_sDir, FileName = "out.txt" }
+            });
+            pMgr.Profiles.Add(pProfile);
+
+            MIROLIX_SyncProfileMgr_DataViewer pViewer = show<MIROLIX_SyncProfileMgr_DataViewer>(new MIROLIX_SyncProfileMgr_Data_Controller(pMgr).EditForm);
+
+            DataGridView pGrid = (DataGridView)find(find(pViewer, "tabSource"), "gridData");
+            Assert.Equal(2, pGrid.Rows.Count);
+            Assert.Equal("b", pGrid.Rows[1].Cells["Name"].Value);
+        }
+    }
+}
