@@ -920,7 +920,10 @@ namespace MIROLIX.TPConnect
             {
                 if (bCloseExistingProject)
                 {
-                    ((frmMainContainer)MainForm).closeCurrentProject();
+                    if (!((frmMainContainer)MainForm).closeCurrentProject())
+                    {
+                        return false;
+                    }
                     // Assigning through the setter wires the new manager's logger, handlers and
                     // filters. The overload below receives bCloseExistingProject again and asks
                     // _canCloseCurrentProfileMgr, which now sees the empty new manager.
@@ -1158,7 +1161,7 @@ namespace MIROLIX.TPConnect
                     ApplicationPrefs.PendingServerChanges = false; }
 
             }
-            else if (serviceIsRunning && ApplicationPrefs.PendingServiceChanges && ProfileMgr.WorkingFilenameWithPath.Equals(ApplicationPrefs.SyncServiceActiveProjectFile) && MessageBox.Show("Changes made require a restart of the service to take effect. Would you like to restart the service now?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+            else if (serviceIsRunning && ApplicationPrefs.PendingServiceChanges && String.Equals(ProfileMgr.WorkingFilenameWithPath, ApplicationPrefs.SyncServiceActiveProjectFile) && MessageBox.Show("Changes made require a restart of the service to take effect. Would you like to restart the service now?", "Confirmation", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
             {
                 restartService();
                 ApplicationPrefs.PendingServiceChanges = false;
@@ -1470,9 +1473,9 @@ namespace MIROLIX.TPConnect
             if (ProfileMgr != null)
             {
                 // Either flag triggers the prompt. When showProjectSaveDialog returns Yes, the
-                // project is saved, yet this still returns false, so the caller's open or close
-                // does not go ahead after a save. Only No lets it continue with the changes
-                // discarded.
+                // project is saved and the caller's open or close goes ahead; a cancelled Save As
+                // leaves the project unsaved, and then it stops. No lets it continue with the
+                // changes discarded.
                 if ((ProfileMgr.ProfilePropertyChanged == true) || (ProfileMgr.ProcessSyncStatusPropertyChanged == true))
                 {
                     System.Windows.Forms.DialogResult pdlgResult = this.showProjectSaveDialog();
@@ -1481,7 +1484,7 @@ namespace MIROLIX.TPConnect
                     if (pdlgResult == DialogResult.Yes)
                     {
                         this.saveCurrentProject();                        
-                        fResult = false;
+                        fResult = !ProfileMgr.ProfilePropertyChanged;
                     }
                     // User cancels.
                     else if (pdlgResult == DialogResult.Cancel)

@@ -97,7 +97,6 @@ namespace MIROLIX.TPConnect.ManagementStudio
             MIROLIX_FormHelper.bindControlToSimpleObject(this, "Text", this, "ActiveProfileFileName", new BindingContext(), true);
             MIROLIX_FormHelper.bindControlToSimpleObject(this, "btnSynchronize", "Enabled", TheApp, "ProfileMgrContainsProfiles", new BindingContext(), true);
             MIROLIX_FormHelper.bindControlToSimpleObject(this, "btnDataViewer", "Enabled", TheApp, "ProfileMgrContainsProfiles", new BindingContext(), true);
-            mnuTools_ManageTasks.Visible = TheApp.ApplicationPrefs.ShowExtras;
         }
 
         private void _initForOEM()
@@ -109,6 +108,8 @@ namespace MIROLIX.TPConnect.ManagementStudio
                 imgTPCLogo.Image = oemConstants.MainFormImageMedallion;
                 mnuHelp_About.Text = "About " + oemConstants.Application_Title;
                 this.Text = oemConstants.Application_Title;
+                // The title binding (ActiveProfileFileName) starts from this title.
+                STR_WINDOW_TITLE = oemConstants.Application_Title;
                 mnuHelp_Feedback.Visible = oemConstants.HelpMenu_ShowFeedbackOption;
                 mnuHelp_Help.Visible = oemConstants.HelpMenu_ShowCHMHelpOption;
                 mnuHelp_PDF.Visible = oemConstants.HelpMenu_ShowPDFHelpOption;
@@ -323,6 +324,8 @@ namespace MIROLIX.TPConnect.ManagementStudio
         private void frmMainContainer_Shown(object sender, EventArgs e)
         {
             TheApp.openApplicationSettings();
+            // ShowExtras is known once the settings are loaded.
+            mnuTools_ManageTasks.Visible = TheApp.ApplicationPrefs.ShowExtras;
             TheApp.initApplication();
             if (!TheApp.ApplicationPrefs.ValidateOEM)
             {
@@ -487,12 +490,14 @@ namespace MIROLIX.TPConnect.ManagementStudio
         /// <summary>
         /// The windows are left open when the application does not release the current project.
         /// </summary>
-        public void closeCurrentProject()
+        /// <returns>True if the current project was closed.</returns>
+        public bool closeCurrentProject()
         {
             if (!TheApp.closeCurrentProject())
-                return;
+                return false;
             closeCurrenProjectWindows();
             FirePropertyChanged("ActiveProfileFileName");
+            return true;
         }
 
         /// <summary>
