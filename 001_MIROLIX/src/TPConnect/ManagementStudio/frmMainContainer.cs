@@ -37,6 +37,25 @@ namespace MIROLIX.TPConnect.ManagementStudio
             {
                 PropertyChanged(this, new PropertyChangedEventArgs(sPropertyName));
             }
+            _readBindings(sPropertyName);
+        }
+
+        /// <summary>
+        /// Mono's simple bindings do not listen to INotifyPropertyChanged, so the bindings of the
+        /// title and the pane buttons to a member that changed are read again.
+        /// </summary>
+        private void _readBindings(string sDataMember)
+        {
+            foreach (Control pControl in new Control[] { this, btnSynchronize, btnDataViewer })
+            {
+                foreach (Binding pBinding in pControl.DataBindings)
+                {
+                    if (pBinding.BindingMemberInfo.BindingMember == sDataMember)
+                    {
+                        pBinding.ReadValue();
+                    }
+                }
+            }
         }
 
         public MIROLIX_Application_TPC TheApp
@@ -135,6 +154,7 @@ namespace MIROLIX.TPConnect.ManagementStudio
         /// </summary>
         private void _handleApplicationPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
+            _readBindings(e.PropertyName);
             if (e.PropertyName.Equals("ProfileMgr", StringComparison.InvariantCultureIgnoreCase))
             {
                 m_pApplication.ProfileMgr.ProgressNotifier_SaveLoad.evtProgressStart -= new ProgressStartEventHandler(_handleProjectLoadProgressStart);
