@@ -32,6 +32,7 @@ namespace TPConnect.Tests
             if (m_pSyncMgr != null)
             {
                 m_pSyncMgr.TPConnectServer.stopServer();
+                m_pSyncMgr.ProfileMgr.EmulatedEnvironment.Dispose();
             }
             if (Directory.Exists(m_sDir))
             {
@@ -59,7 +60,9 @@ namespace TPConnect.Tests
 
         /// <summary>
         /// A project with the readers "Dock" (1) and "Virtual" (2), each the source of an active
-        /// process, under a sync manager with the (refusing) licence; its server on 127.0.0.1.
+        /// process, and a Virtual Site Survey, under a sync manager with the (refusing) licence; its
+        /// server on 127.0.0.1. This thread pumps no messages, so the server and the readers run
+        /// without a synchronization context (the emulator's window would install one).
         /// </summary>
         private MIROLIX_SyncMgr_TPC startServer(int nPort)
         {
@@ -74,6 +77,8 @@ namespace TPConnect.Tests
                     DataSet_Dest = new MIROLIX_DataSet { Folder = m_sDir, FileName = "reads" + nDeviceId + ".txt" } });
             }
             pProject.Profiles.Add(pProfile);
+            pProject.EmulatedEnvironment = new frmRfidEmulator();
+            SynchronizationContext.SetSynchronizationContext(null);
 
             m_pSyncMgr = new MIROLIX_SyncMgr_TPC();
             m_pSyncMgr.LicenseMgr = new MIROLIX_LicenseMgr_TPConnect();
@@ -94,9 +99,9 @@ namespace TPConnect.Tests
             Assert.Equal(eMIROLIX_ServerState.SyncServerState_Running, pStatus.ServerState);
             MIROLIX_Device_Rfid pDock = m_pSyncMgr.ProfileMgr.DeviceMgr.getReader(1);
             MIROLIX_Device_Rfid pVirtual = m_pSyncMgr.ProfileMgr.DeviceMgr.getReader(2);
-            // started behind the licence check, as frmReaderListStartStop would after it
+            // started behind the licence check, as frmReaderListStartStop starts it after the check
+            ((MIROLIX_Device_EmulatedRfid)pVirtual).setEmulatedEnvironment(m_pSyncMgr.ProfileMgr.EmulatedEnvironment);
             Assert.True(pVirtual.start());
-            pVirtual.LastLoginResult = "Login OK";
 
             MIROLIX_CS_Command pCommand = new MIROLIX_CS_Command { Host = "127.0.0.1", Port = pServer.HostPort };
             Assert.Equal("3.0.0.0", pCommand.getVersion());
@@ -107,7 +112,7 @@ namespace TPConnect.Tests
             Assert.False(pCommand.getDeviceStatus(1));
             Assert.True(pCommand.getDeviceStatusByName("Virtual"));
             Assert.False(pCommand.getDeviceStatusByName("Dock"));
-            Assert.Equal("Login OK", pCommand.getDeviceLastLoginMessageByName("Virtual"));
+            Assert.Equal("Emulated", pCommand.getDeviceLastLoginMessageByName("Virtual"));
 
             // the licence refuses: no start, by id or by name
             Assert.False(pCommand.startDevice(1, "test"));
@@ -117,7 +122,7 @@ namespace TPConnect.Tests
             Assert.True(pCommand.stopDevice(2));
             Assert.False(pVirtual.Started);
             Assert.True(pCommand.stopDeviceByName("Virtual"));
-            Assert.Equal("Virtual Reader stopped", m_pSyncMgr.SyncMgrController.Activities.Select(a => a.Name + " " + a.Result).Last());
+            waitFor(() => m_pSyncMgr.SyncMgrController.Activities.Select(a => a.Name + " " + a.Result).Last() == "Virtual Reader stopped");
 
             // 11 calls of login, request and logout; one raw client counted while connected
             waitFor(() => pStatus.ClientCount == 0);
