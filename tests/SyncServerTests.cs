@@ -1,17 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
-using System.Windows.Forms;
 using CS_API;
 using MIROLIX.Data;
 using MIROLIX.Device.Rfid;
-using MIROLIX.IO;
 using MIROLIX.Net;
 using MIROLIX.TPConnect;
 using MIROLIX.TPConnect.ManagementStudio.src.core;
@@ -122,7 +119,7 @@ namespace TPConnect.Tests
             Assert.True(pCommand.stopDevice(2));
             Assert.False(pVirtual.Started);
             Assert.True(pCommand.stopDeviceByName("Virtual"));
-            waitFor(() => m_pSyncMgr.SyncMgrController.Activities.Select(a => a.Name + " " + a.Result).Last() == "Virtual Reader stopped");
+            Assert.Equal("Virtual Reader stopped", m_pSyncMgr.SyncMgrController.Activities.Select(a => a.Name + " " + a.Result).Last());
 
             // 11 calls of login, request and logout; one raw client counted while connected
             waitFor(() => pStatus.ClientCount == 0);
