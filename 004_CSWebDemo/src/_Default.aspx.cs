@@ -101,8 +101,8 @@ namespace CSWebDemo
         /// <summary>
         /// This function updates the global device list
         /// </summary>
-        /// <returns>True if the updated device list refresh succeeded</returns>
-        /// <returns>False if the updated device list refresh failed</returns>
+        /// <returns>True if the server answered the device list request (also with no devices)</returns>
+        /// <returns>False if the server could not be reached</returns>
         private bool _refreshDeviceList()
         {
             bool wasSuccessful = false;
@@ -200,9 +200,10 @@ if( localDeviceArray.Count > 0 )
 
     this.deviceInfoLabels.Visible = false;
     this.deviceStatusDiv.Visible = false;
-    wasSuccessful = true;
 }
 
+// the server answered, with or without devices
+wasSuccessful = true;
 return wasSuccessful;
 
         } // _refreshDeviceList
