@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
@@ -7,9 +6,9 @@ using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
-using System.Threading.Tasks;
-using MIROLIX.IO;
-using MIROLIX.Net;
+using MIROLIX.Data;
+using MIROLIX.Device.Rfid;
+using MIROLIX.TPConnect;
 using MIROLIX.TracerPlus.IO;
 using Xunit;
 
@@ -17,12 +16,10 @@ namespace TPConnect.Tests
 {
     /// <summary>
     /// The web demo (004) served by its start script (fastcgi-mono-server4 behind nginx on 127.0.0.1),
-    /// driven with plain HTTP posts as a browser sends them.
+    /// driven with plain HTTP posts as a browser sends them, against a sync server on 127.0.0.1.
     /// </summary>
     public class WebDemoTests : IClassFixture<WebDemoTests.Site>
     {
-        // IN-TEST SERVER VERSION: these tests run against the small server below, not against
-        // MIROLIX_SocketServer_TPC (issue 8), which is not in main yet.
         private readonly Site m_pSite;
 
         public WebDemoTests(Site pSite)
@@ -33,20 +30,21 @@ namespace TPConnect.Tests
         [Fact]
         public void connectListsBothReadersAndTheServerVersion()
         {
-            string sPage = m_pSite.connect(m_pSite.SyncPort);
-            Assert.Matches("<span id=\"serverVersion\">3.0.0</span>", sPage);
-            Assert.Matches("name=\"1\" value=\"Dock 1\"", sPage);
-            Assert.Matches("name=\"2\" value=\"Dock 2\"", sPage);
+            string sPage = m_pSite.connect(m_pSite.SyncMgr.TPConnectServer.HostPort);
+            Assert.Contains("<span id=\"serverVersion\">3.0.0.0</span>", sPage);
+            Assert.Contains("name=\"1\" value=\"Dock\"", sPage);
+            Assert.Contains("name=\"2\" value=\"Virtual\"", sPage);
             Assert.DoesNotContain("id=\"connectionMessage\"", sPage);
         }
 
         [Fact]
         public void deviceButtonShowsItsDetailsAndStatus()
         {
-            string sPage = m_pSite.click(m_pSite.connect(m_pSite.SyncPort), "2", "Dock 2");
-            Assert.Contains("<span class='deviceInfo'>reader2</span>", sPage);
-            Assert.Contains("<span class='deviceInfo'>north door</span>", sPage);
-            Assert.DoesNotContain("reader1", sPage);
+            m_pSite.startVirtual();
+            string sPage = m_pSite.click(m_pSite.connect(m_pSite.SyncMgr.TPConnectServer.HostPort), "2", "Virtual");
+            Assert.Contains("<span class='deviceInfo'>localhost</span>", sPage);
+            Assert.Contains("<span class='deviceInfo'>gate</span>", sPage);
+            Assert.DoesNotContain("127.0.0.1</span>", sPage);
             Assert.Contains("name=\"startReader2\"", sPage);
             Assert.Matches("id=\"deviceRunningStatus\"[^>]*>Running<", sPage);
         }
@@ -54,20 +52,21 @@ namespace TPConnect.Tests
         [Fact]
         public void startIsRefusedWhileTheLicenceRefuses()
         {
-            string sPage = m_pSite.click(m_pSite.connect(m_pSite.SyncPort), "1", "Dock 1");
-            sPage = m_pSite.click(sPage, "startReader1", "START");
+            m_pSite.Virtual.stop();
+            string sPage = m_pSite.click(m_pSite.connect(m_pSite.SyncMgr.TPConnectServer.HostPort), "2", "Virtual");
+            sPage = m_pSite.click(sPage, "startReader2", "START");
             Assert.Matches("id=\"deviceRunningStatus\"[^>]*>Stopped<", sPage);
+            Assert.False(m_pSite.Virtual.Started);
         }
 
         [Fact]
         public void stopStopsAReaderStartedBehindTheCheck()
         {
-            m_pSite.Server.m_bRunning2 = true;
-            string sPage = m_pSite.click(m_pSite.connect(m_pSite.SyncPort), "2", "Dock 2");
+            m_pSite.startVirtual();
+            string sPage = m_pSite.click(m_pSite.connect(m_pSite.SyncMgr.TPConnectServer.HostPort), "2", "Virtual");
             sPage = m_pSite.click(sPage, "stopReader2", " STOP");
             Assert.Matches("id=\"deviceRunningStatus\"[^>]*>Stopped<", sPage);
-            Assert.False(m_pSite.Server.m_bRunning2);
-            m_pSite.Server.m_bRunning2 = true;
+            Assert.False(m_pSite.Virtual.Started);
         }
 
         [Fact]
@@ -76,6 +75,22 @@ namespace TPConnect.Tests
             string sPage = m_pSite.connect(freePort());
             Assert.Contains("id=\"connectionMessage\"", sPage);
             Assert.DoesNotContain("id=\"serverOutput\"", sPage);
+        }
+
+        [Fact]
+        public void aServerWithNoReadersIsReachable()
+        {
+            MIROLIX_SyncMgr_TPC pEmpty = Site.startSyncServer(new MIROLIX_SyncProfileMgr_TP());
+            try
+            {
+                string sPage = m_pSite.connect(pEmpty.TPConnectServer.HostPort);
+                Assert.Contains("<span id=\"serverVersion\">3.0.0.0</span>", sPage);
+                Assert.DoesNotContain("id=\"connectionMessage\"", sPage);
+            }
+            finally
+            {
+                pEmpty.TPConnectServer.stopServer();
+            }
         }
 
         private static int freePort()
@@ -88,79 +103,39 @@ namespace TPConnect.Tests
         }
 
         /// <summary>
-        /// IN-TEST SERVER: two readers, "Dock 1" (id 1, stopped; a start is refused as the licence
-        /// refuses it) and "Dock 2" (id 2, running).
-        /// </summary>
-        public class TestServer : MIROLIX_SocketServer
-        {
-            public volatile bool m_bRunning2 = true;
-
-            public TestServer() : base(false) { }
-
-            public void serve(TcpListener pListener)
-            {
-                try
-                {
-                    while (true)
-                    {
-                        TcpClient pClient = pListener.AcceptTcpClient();
-                        Task.Run(() => serveClient(new MIROLIX_SocketClient(pClient)));
-                    }
-                }
-                catch (SocketException) { }
-                catch (ObjectDisposedException) { }
-            }
-
-            protected override TPC_Msg_Base processMessage(MIROLIX_SocketClient pClient, TPC_Msg_Base pRequest)
-            {
-                if (pRequest is TPC_Msg_LoginRequest)
-                    return new TPC_Msg_LoginResponse(pClient) { Approved = true, ServerVersion = "3.0.0" };
-                TPC_Msg_CommandRequest pCmd = pRequest as TPC_Msg_CommandRequest;
-                if (pCmd == null)
-                    return null;
-                switch (pCmd.CommandType)
-                {
-                    case eTPC_CommandRequestType.RequestDeviceList:
-                        TPC_Msg_CommandResponse_DeviceList pList = new TPC_Msg_CommandResponse_DeviceList(pClient);
-                        pList.DeviceList.Add(new MIROLIX_Device_IP { DeviceId = 1, Name = "Dock 1", DeviceType = "Network", HostName = "reader1", Port = 5084, Comment = "south door" });
-                        pList.DeviceList.Add(new MIROLIX_Device_IP { DeviceId = 2, Name = "Dock 2", DeviceType = "Network", HostName = "reader2", Port = 5085, Comment = "north door" });
-                        return pList;
-                    case eTPC_CommandRequestType.StartDevice:
-                        return new TPC_Msg_CommandResponse_StartStopDevice(pClient) { Success = false };
-                    case eTPC_CommandRequestType.StopDevice:
-                        if (pCmd.ReaderId == 2)
-                            m_bRunning2 = false;
-                        return new TPC_Msg_CommandResponse_StartStopDevice(pClient) { Success = pCmd.ReaderId == 2 };
-                    case eTPC_CommandRequestType.RequestDeviceStatus:
-                        return new TPC_Msg_CommandResponse_DeviceStatus(pClient) { Running = pCmd.ReaderId == 2 && m_bRunning2 };
-                    default:
-                        return null;
-                }
-            }
-        }
-
-        /// <summary>
         /// The site, started once for the tests by 004_CSWebDemo/start.sh on two free ports in its own
-        /// process group, and the sync server it is pointed at.
+        /// process group, and the sync server it is pointed at: a MIROLIX_SocketServer_TPC on 127.0.0.1
+        /// whose project holds the readers "Dock" (1, network) and "Virtual" (2, emulated, with a
+        /// Virtual Site Survey), each the source of an active process, under the (refusing) licence.
         /// </summary>
         public class Site : IDisposable
         {
             private readonly Process m_pScript;
             private readonly StringBuilder m_pLog = new StringBuilder();
-            private readonly TcpListener m_pListener;
+            private readonly string m_sDir = Path.Combine(Path.GetTempPath(), "web_" + Guid.NewGuid().ToString("N"));
             private readonly string m_sUrl;
 
-            public TestServer Server { get; }
-            public int SyncPort { get; }
+            public MIROLIX_SyncMgr_TPC SyncMgr { get; }
+            public MIROLIX_Device_EmulatedRfid Virtual { get; }
 
             public Site()
             {
-                m_pListener = new TcpListener(IPAddress.Loopback, 0);
-                m_pListener.Start();
-                SyncPort = ((IPEndPoint)m_pListener.LocalEndpoint).Port;
-                Server = new TestServer();
-                Server.startServer();
-                new Thread(() => Server.serve(m_pListener)) { IsBackground = true }.Start();
+                MIROLIX_SyncProfileMgr_TP pProject = new MIROLIX_SyncProfileMgr_TP();
+                pProject.DeviceMgr.ReaderList.Add(new MIROLIX_Device_Rfid { DeviceId = 1, Name = "Dock", HostName = "127.0.0.1", Port = freePort(), ReaderID = "R1" });
+                Virtual = new MIROLIX_Device_EmulatedRfid { DeviceId = 2, Name = "Virtual", HostName = "localhost", ReaderID = "R2", Comment = "gate" };
+                pProject.DeviceMgr.ReaderList.Add(Virtual);
+                MIROLIX_SyncProfile_TP pProfile = new MIROLIX_SyncProfile_TP { Name = "Reads" };
+                foreach (int nDeviceId in new[] { 1, 2 })
+                {
+                    pProfile.SyncProcessList.Add(new MIROLIX_SyncProcess_TP(null) { Name = "Reads" + nDeviceId,
+                        DataSet_Source = new MIROLIX_DataSet { DSNType = eMIROLIX_DSNType.DSN_Rfid, DeviceId = nDeviceId },
+                        DataSet_Dest = new MIROLIX_DataSet { Folder = m_sDir, FileName = "reads" + nDeviceId + ".txt" } });
+                }
+                pProject.Profiles.Add(pProfile);
+                pProject.EmulatedEnvironment = new frmRfidEmulator();
+                // the emulator's window installed a context that nothing pumps: serve without one
+                SynchronizationContext.SetSynchronizationContext(null);
+                SyncMgr = startSyncServer(pProject);
 
                 string sDir = AppDomain.CurrentDomain.BaseDirectory;
                 while (!File.Exists(Path.Combine(sDir, "TPConnect.sln")))
@@ -197,6 +172,30 @@ namespace TPConnect.Tests
                         throw new Exception("the site did not start: " + m_pLog, pEx);
                     }
                 }
+            }
+
+            /// <summary>
+            /// A sync manager with the licence, its server serving pProject on 127.0.0.1.
+            /// </summary>
+            public static MIROLIX_SyncMgr_TPC startSyncServer(MIROLIX_SyncProfileMgr_TP pProject)
+            {
+                MIROLIX_SyncMgr_TPC pSyncMgr = new MIROLIX_SyncMgr_TPC();
+                pSyncMgr.LicenseMgr = new MIROLIX_LicenseMgr_TPConnect();
+                new MIROLIX_SyncMgr_TPC_Controller().addSyncMgr(pSyncMgr);
+                pProject.SyncMgr = pSyncMgr;
+                pSyncMgr.TPConnectServer.HostAddress = IPAddress.Loopback;
+                pSyncMgr.TPConnectServer.HostPort = freePort();
+                pSyncMgr.TPConnectServer.startServer();
+                return pSyncMgr;
+            }
+
+            /// <summary>
+            /// Starts "Virtual" behind the licence check, as frmReaderListStartStop does after it.
+            /// </summary>
+            public void startVirtual()
+            {
+                Virtual.setEmulatedEnvironment(SyncMgr.ProfileMgr.EmulatedEnvironment);
+                Assert.True(Virtual.start());
             }
 
             /// <summary>
@@ -260,8 +259,11 @@ namespace TPConnect.Tests
                     if (!m_pScript.WaitForExit(15000))
                         Process.Start("kill", "-KILL -- -" + m_pScript.Id).WaitForExit(5000);
                 }
-                m_pListener.Stop();
-                Server.stopServer();
+                SyncMgr.TPConnectServer.stopServer();
+                Virtual.stop();
+                SyncMgr.ProfileMgr.EmulatedEnvironment.Dispose();
+                if (Directory.Exists(m_sDir))
+                    Directory.Delete(m_sDir, true);
             }
         }
     }
