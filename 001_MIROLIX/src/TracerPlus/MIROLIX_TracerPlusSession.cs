@@ -1,5 +1,6 @@
 using MIROLIX.TracerPlus;
 using MIROLIX.TracerPlus.Session;
+using MIROLIX.TracerPlus.IO;
 using MIROLIX.Helpers;
 
 namespace MIROLIX.TracerPlus

@@ -7,6 +7,7 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using MIROLIX.Data;
 using System.Globalization;
+using MIROLIX.Device.Rfid;
 
 namespace MIROLIX.TracerPlus.Session
 {
