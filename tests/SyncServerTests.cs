@@ -121,9 +121,13 @@ namespace TPConnect.Tests
             Assert.True(pCommand.stopDeviceByName("Virtual"));
             Assert.Equal("Virtual Reader stopped", m_pSyncMgr.SyncMgrController.Activities.Select(a => a.Name + " " + a.Result).Last());
 
-            // 11 calls of login, request and logout; one raw client counted while connected
+            // a project with no readers answers an empty list
+            m_pSyncMgr.ProfileMgr.DeviceMgr.ReaderList.Clear();
+            Assert.Equal(0, pCommand.getDeviceList().getCount());
+
+            // 12 calls of login, request and logout; one raw client counted while connected
             waitFor(() => pStatus.ClientCount == 0);
-            Assert.Equal(33, pStatus.MessagesProcessed);
+            Assert.Equal(36, pStatus.MessagesProcessed);
             Assert.True(pStatus.BytesIn > 0 && pStatus.BytesOut > 0);
             using (TcpClient pRaw = new TcpClient("127.0.0.1", pServer.HostPort))
             {

@@ -514,15 +514,13 @@ namespace CS_API
 
 			public MIROLIX_Device_IP getDeviceAtIndex( int nIndex )
 			{
-				// Reads the field directly, so this throws if DeviceList was never read or was set
-				// to null; nIndex must be within 0 to getCount() - 1.
-				return m_aDeviceList[nIndex];
+				// nIndex must be within 0 to getCount() - 1.
+				return DeviceList[nIndex];
 			}
 
 			public int getCount()
 			{
-				// Throws on a null field for the same reason as getDeviceAtIndex.
-				return m_aDeviceList.Count;
+				return DeviceList.Count;
 			}
 		}
 
