@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using MIROLIX.Data;
 using MIROLIX.Helpers;
+using MIROLIX.TPConnect;
 using MIROLIX.TracerPlus.IO;
 using Xunit;
 
@@ -72,25 +74,42 @@ namespace TPConnect.Tests
         }
 
         [Fact]
-        public void dataViewerShowsTheRowsOfTheSelectedProcess()
+        public void dataViewerShowsTheRowsOfTheSelectedProcessAndASyncsRows()
         {
             Directory.CreateDirectory(m_sDir);
             File.WriteAllText(Path.Combine(m_sDir, "in.txt"), "Id,Name\n1,a\n2,b\n");
             MIROLIX_SyncProfileMgr_TP pMgr = new MIROLIX_SyncProfileMgr_TP();
-            MIROLIX_SyncProfile_TP pProfile = new MIROLIX_SyncProfile_TP { Name = "P" };
-            pProfile.SyncProcessList.Add(new MIROLIX_SyncProcess_TP(null)
+            foreach (string sName in new[] { "P", "Q" })
             {
-                Name = "Copy",
-                DataSet_Source = new MIROLIX_DataSet { Folder = m_sDir, FileName = "in.txt" },
-                DataSet_Dest = new MIROLIX_DataSet { Folder = m_sDir, FileName = "out.txt" }
-            });
-            pMgr.Profiles.Add(pProfile);
+                MIROLIX_SyncProfile_TP pProfile = new MIROLIX_SyncProfile_TP { Name = sName };
+                pProfile.SyncProcessList.Add(new MIROLIX_SyncProcess_TP(null)
+                {
+                    Name = "Copy",
+                    DataSet_Source = new MIROLIX_DataSet { Folder = m_sDir, FileName = "in.txt" },
+                    DataSet_Dest = new MIROLIX_DataSet { Folder = m_sDir, FileName = "out" + sName + ".txt" }
+                });
+                pMgr.Profiles.Add(pProfile);
+            }
 
             MIROLIX_SyncProfileMgr_DataViewer pViewer = show<MIROLIX_SyncProfileMgr_DataViewer>(new MIROLIX_SyncProfileMgr_Data_Controller(pMgr).EditForm);
 
             DataGridView pGrid = (DataGridView)find(find(pViewer, "tabSource"), "gridData");
             Assert.Equal(2, pGrid.Rows.Count);
             Assert.Equal("b", pGrid.Rows[1].Cells["Name"].Value);
+            // the tab not shown yet made no window of its own, which would stand at the screen's top-left
+            List<Control> aControls = new List<Control> { pViewer };
+            for (int i = 0; i < aControls.Count; i++)
+            {
+                aControls.AddRange(aControls[i].Controls.Cast<Control>());
+            }
+            Assert.DoesNotContain(aControls, c => c.IsHandleCreated && c.Parent != null && !c.Parent.IsHandleCreated);
+
+            // Run Now of the first profile's process: its Destination Data grid shows the copied rows
+            DataGridView pDestGrid = (DataGridView)find(find(pViewer, "tabDestination"), "gridData");
+            Assert.Equal(0, pDestGrid.Rows.Count);
+            Assert.True(new MIROLIX_SyncMgr_TPC().doSyncProcess_ServerInitiated(pMgr.Profiles[0].SyncProcessList[0], pMgr.Profiles[0]));
+            Assert.Equal(2, pDestGrid.Rows.Count);
+            Assert.Equal("b", pDestGrid.Rows[1].Cells["Name"].Value);
         }
     }
 }

@@ -164,11 +164,13 @@ namespace MIROLIX.Data
         #region Public Methods
         /// <summary>
         /// Reads the rows: a text file's lines (none when the file does not exist yet); a reader
-        /// data set starts empty with its three columns.
+        /// data set starts empty with its three columns. Data stays the same table, so that a grid
+        /// bound to it shows what was read.
         /// </summary>
         public void load()
         {
-            m_pData = new DataTable();
+            m_pData.Clear();
+            m_pData.Columns.Clear();
             if (IsReader)
             {
                 m_pData.Columns.Add(COL_TAGID);

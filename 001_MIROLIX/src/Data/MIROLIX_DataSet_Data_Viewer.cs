@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -33,13 +34,31 @@ namespace MIROLIX.Data
             get { return m_pDataSet; }
             set
             {
+                if (m_pDataSet != null)
+                {
+                    m_pDataSet.Data.Columns.CollectionChanged -= new CollectionChangeEventHandler(_handleColumnsChanged);
+                }
                 m_pDataSet = value;
+                if (m_pDataSet != null)
+                {
+                    m_pDataSet.Data.Columns.CollectionChanged += new CollectionChangeEventHandler(_handleColumnsChanged);
+                }
                 _refresh();
             }
         }
         #endregion
 
         #region Private Methods
+        /// <summary>
+        /// Mono's grid makes its columns only when its data source is set, so a load or a sync
+        /// that changes the columns binds the table again.
+        /// </summary>
+        private void _handleColumnsChanged(object sender, CollectionChangeEventArgs e)
+        {
+            gridData.DataSource = null;
+            gridData.DataSource = m_pDataSet.Data;
+        }
+
         private void _refresh()
         {
             if (m_pDataSet == null)

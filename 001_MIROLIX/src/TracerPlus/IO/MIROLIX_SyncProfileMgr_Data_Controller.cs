@@ -201,18 +201,19 @@ namespace MIROLIX.TracerPlus.IO
 
             TabPage pPage = new TabPage(pProfile.Name);
             pPage.Tag = pProfile;
+            pTabbedPanel.TabPages.Add(pPage);
 
             MIROLIX_SyncProfile_Data_Controller pCntlr = new MIROLIX_SyncProfile_Data_Controller(pProfile);
             // The profile's form is embedded as a child control; a form must stop being top-level
-            // before it can be added to a tab page.
+            // before it can be added to a tab page. It is shown once inside its page, which is already
+            // in the tab control, so that a tab not shown yet makes no window of its own.
             pCntlr.EditForm.TopLevel = false;
             pCntlr.EditForm.FormBorderStyle = FormBorderStyle.None;
-            pCntlr.EditForm.Show();
 
             pPage.Controls.Add(pCntlr.EditForm);
+            pCntlr.EditForm.Show();
             pCntlr.EditForm.Dock = DockStyle.Fill;
 
-            pTabbedPanel.TabPages.Add(pPage);
             pTabbedPanel.Visible = true;
         }
 
