@@ -10,6 +10,7 @@ using System.Xml;
 using CS.OEM;
 using MIROLIX.Data;
 using MIROLIX.Helpers;
+using MIROLIX.Net;
 using MIROLIX.TPConnect;
 using MIROLIX.TPConnect.ManagementStudio;
 using MIROLIX.TracerPlus.IO;
@@ -113,6 +114,27 @@ namespace TPConnect.Tests
             return m_sDir + "Site.tcproj";
         }
 
+        /// <summary>
+        /// Answers the next modal message box with eResult from inside its modal loop.
+        /// </summary>
+        private static void answerMessageBox(DialogResult eResult)
+        {
+            System.Windows.Forms.Timer pTimer = new System.Windows.Forms.Timer { Interval = 100 };
+            pTimer.Tick += (s, e) =>
+            {
+                foreach (Form pForm in Application.OpenForms)
+                {
+                    if (pForm.Modal)
+                    {
+                        pTimer.Dispose();
+                        pForm.DialogResult = eResult;
+                        return;
+                    }
+                }
+            };
+            pTimer.Start();
+        }
+
         private static void waitFor(Func<bool> pCondition)
         {
             for (int i = 0; i < 100 && !pCondition(); i++)
@@ -165,10 +187,19 @@ namespace TPConnect.Tests
             pMain.TheApp.openExistingProject(sFile);
             pMain.TheApp.ProfileMgr.Profiles.Add(new MIROLIX_SyncProfile_TP { Name = "Q" });
 
+            // Tools > Virtual Site Survey: a tag added writes the survey beside the project
+            m_aForms.Add(pMain.TheApp.RfidEmulator);
+            pMain.TheApp.RfidEmulator.addTag(1, "E1");
+
             field<ToolStripButton>(pMain, "toolSave").PerformClick();
 
             Assert.False(pMain.TheApp.ProfileMgr.ProfilePropertyChanged);
             Assert.Contains("\"Q\"", File.ReadAllText(sFile));
+            // reopened, the project finds its survey again
+            MIROLIX_Application_TPC pReopened = newMain().TheApp;
+            pReopened.openExistingProject(sFile);
+            m_aForms.Add(pReopened.RfidEmulator);
+            Assert.Equal(new[] { "E1" }, pReopened.RfidEmulator.getTagsInRange(1));
 
             // Save As: what runs after its dialog with the name Copy.tcproj picked
             string sCopy = m_sDir + "Copy" + Path.DirectorySeparatorChar + "Copy.tcproj";
@@ -198,6 +229,7 @@ namespace TPConnect.Tests
 
             Assert.True(pMain.TheApp.importExistingProject(m_sDir + "Site.tce", false));
             Assert.Equal(2, pMain.TheApp.ProfileMgr.Profiles.Count);
+            Assert.True(pMain.TheApp.ProfileMgr.ProfilePropertyChanged);
             Assert.Equal("Site", pMain.TheApp.ProfileMgr.Name);
         }
 
@@ -305,6 +337,21 @@ namespace TPConnect.Tests
             waitFor(() => pLabel.Text == "Running.");
             field<ToolStripMenuItem>(pMain, "stopActiveProcessesToolStripMenuItem").PerformClick();
             waitFor(() => pLabel.Text == "Not Running.");
+
+            // File > Exit with unsaved changes, Cancel at the save prompt: the window and its server go on
+            pServer.startServer();
+            pMain.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), pMain, "frmMainContainer_Shown");
+            pMain.Show();
+            pMain.TheApp.ProfileMgr.ProfilePropertyChanged = true;
+            answerMessageBox(DialogResult.Cancel);
+            field<ToolStripMenuItem>(pMain, "exitToolStripMenuItem").PerformClick();
+            Assert.False(pMain.IsDisposed);
+            Assert.Equal(eMIROLIX_ServerState.SyncServerState_Running, pServer.ServerStatus.ServerState);
+            // No at the prompt: the window closes and its server stops
+            answerMessageBox(DialogResult.No);
+            field<ToolStripMenuItem>(pMain, "exitToolStripMenuItem").PerformClick();
+            Assert.True(pMain.IsDisposed);
+            Assert.Equal(eMIROLIX_ServerState.SyncServerState_Stopped, pServer.ServerStatus.ServerState);
         }
     }
 }

@@ -1004,9 +1004,10 @@ namespace MIROLIX.TPConnect
 
                     
                     this.ProfileMgr.importFromXml(pXMLNode);         
-                    // Importing clears the dirty flag, so a freshly imported project does not
-                    // prompt to save on close.
-                    ProfileMgr.ProfilePropertyChanged = false;
+                    // Importing as a new project clears the dirty flag, so a freshly imported
+                    // project does not prompt to save on close; a merge into the open project
+                    // leaves it marked changed.
+                    ProfileMgr.ProfilePropertyChanged = !bCloseExistingProject;
 
                     fResult = true;
                 }

@@ -167,13 +167,14 @@ namespace MIROLIX.Device.Rfid
         #region Private Methods
         /// <summary>
         /// Writes to Filename; without one, to the project's file name with STR_DEFAULT_EXTENSION,
-        /// or nowhere while the project has no file.
+        /// which the project then records, or nowhere while the project has no file.
         /// </summary>
         private void _save()
         {
             if (m_sFilename.Length == 0 && m_pDeviceMgr != null && m_pDeviceMgr.ProfileMgr != null && m_pDeviceMgr.ProfileMgr.WorkingFilenameWithPath != null)
             {
                 m_sFilename = Path.ChangeExtension(m_pDeviceMgr.ProfileMgr.WorkingFilenameWithPath, STR_DEFAULT_EXTENSION);
+                m_pDeviceMgr.ProfileMgr.EmulatorFilenameWithPath = m_sFilename;
             }
             if (m_sFilename.Length > 0)
             {

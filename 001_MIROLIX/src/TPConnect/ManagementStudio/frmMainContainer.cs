@@ -282,13 +282,14 @@ namespace MIROLIX.TPConnect.ManagementStudio
         }
 
         /// <summary>
-        /// Close raises FormClosing, which can still be cancelled. The server is already stopped by
-        /// then.
+        /// Close raises FormClosing, which can still be cancelled; the server is stopped only when
+        /// the window has closed.
         /// </summary>
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            TheApp.stopServer();
             Close();
+            if (IsDisposed)
+                TheApp.stopServer();
         }
 
         /// <summary>
