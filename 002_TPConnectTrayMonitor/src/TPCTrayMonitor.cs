@@ -13,7 +13,7 @@ namespace TPConnect_TrayMonitor
     {
         private static NotifyIcon m_pTrayIcon = null;
         private static ContextMenu m_pMenu = new ContextMenu();
-        private static System.Timers.Timer m_pServiceStatusTimer = null;
+        private static System.Windows.Forms.Timer m_pServiceStatusTimer = null;
         private static System.ServiceProcess.ServiceController m_pCSRFIDServiceController = null;
 
         public static string SERVICE_NAME                  = "ClearStreamRFIDSyncService_3";
@@ -116,10 +116,11 @@ namespace TPConnect_TrayMonitor
         public static void initializeTrayMonitor() {
             _initSystemTrayIcon();
 
-            // The interval is 2000 ms. Elapsed fires on a thread-pool thread rather than the UI
-            // thread, and AutoReset stays at its default of true.
-            m_pServiceStatusTimer = new System.Timers.Timer(2000);
-            m_pServiceStatusTimer.Elapsed += new ElapsedEventHandler(_checkTPCServiceStatus);
+            // The interval is 2000 ms. Tick fires on the UI thread, the only one that may touch
+            // the tray icon.
+            m_pServiceStatusTimer = new System.Windows.Forms.Timer();
+            m_pServiceStatusTimer.Interval = 2000;
+            m_pServiceStatusTimer.Tick += new EventHandler(_checkTPCServiceStatus);
             m_pServiceStatusTimer.Enabled = true;
         }
 
@@ -248,7 +249,7 @@ namespace TPConnect_TrayMonitor
         /// The status is refreshed first because the cached controller otherwise keeps returning a
         /// stale Status. Transitional states, such as StartPending, leave the icon unchanged.
         /// </summary>
-        private static void _checkTPCServiceStatus(object source, ElapsedEventArgs e) {
+        private static void _checkTPCServiceStatus(object source, EventArgs e) {
             TPCServiceController.Refresh();
             if( TPCServiceController.Status == System.ServiceProcess.ServiceControllerStatus.Running ) {
                 m_pTrayIcon.Text = CSTrayMutexName + " - Running.";
