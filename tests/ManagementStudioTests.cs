@@ -115,6 +115,15 @@ namespace TPConnect.Tests
         }
 
         /// <summary>
+        /// Opens the main window without its Shown handler, the OEM check.
+        /// </summary>
+        private static void showBehindTheCheck(frmMainContainer pMain)
+        {
+            pMain.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), pMain, "frmMainContainer_Shown");
+            pMain.Show();
+        }
+
+        /// <summary>
         /// Answers the next modal message box with eResult from inside its modal loop.
         /// </summary>
         private static void answerMessageBox(DialogResult eResult)
@@ -306,9 +315,7 @@ namespace TPConnect.Tests
         {
             frmMainContainer pMain = newMain();
             pMain.TheApp.openExistingProject(saveProject());
-            // the main window is open (shown without its Shown handler, the OEM check)
-            pMain.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), pMain, "frmMainContainer_Shown");
-            pMain.Show();
+            showBehindTheCheck(pMain);
             Application.DoEvents();
 
             frmTasks pTasks = show(new frmTasks());
@@ -340,8 +347,7 @@ namespace TPConnect.Tests
 
             // File > Exit with unsaved changes, Cancel at the save prompt: the window and its server go on
             pServer.startServer();
-            pMain.Shown -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), pMain, "frmMainContainer_Shown");
-            pMain.Show();
+            showBehindTheCheck(pMain);
             pMain.TheApp.ProfileMgr.ProfilePropertyChanged = true;
             answerMessageBox(DialogResult.Cancel);
             field<ToolStripMenuItem>(pMain, "exitToolStripMenuItem").PerformClick();

@@ -4,7 +4,6 @@ using System.ServiceProcess;
 using System.Drawing;
 using Microsoft.Win32;
 using System.Reflection;
-using System.Timers;
 using CS.OEM;
 
 namespace TPConnect_TrayMonitor
