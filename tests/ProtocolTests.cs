@@ -77,6 +77,29 @@ namespace TPConnect.Tests
             }
         }
 
+        [Fact]
+        public void aRefusedLoginClosesTheConnection()
+        {
+            TcpListener pListener = new TcpListener(IPAddress.Loopback, 0);
+            pListener.Start();
+            MIROLIX_CS_Command pCommand = new MIROLIX_CS_Command();
+            pCommand.Host = "127.0.0.1";
+            pCommand.Port = ((IPEndPoint)pListener.LocalEndpoint).Port;
+            Task<string> pVersion = Task.Run(() => pCommand.getVersion());
+            using (TcpClient pIn = pListener.AcceptTcpClient())
+            {
+                pListener.Stop();
+                MIROLIX_SocketClient pServerSide = new MIROLIX_SocketClient(pIn);
+                Assert.IsType<TPC_Msg_LoginRequest>(pServerSide.getNextMessageFromStream());
+                TPC_Msg_LoginResponse pRefusal = new TPC_Msg_LoginResponse(pServerSide) { Approved = false };
+                pRefusal.createMessage();
+                Assert.True(pServerSide.sendData(pRefusal));
+                Assert.Null(pVersion.Result);
+                pIn.ReceiveTimeout = 5000;
+                Assert.Equal(0, pIn.GetStream().Read(new byte[1], 0, 1));
+            }
+        }
+
         private static T send<T>(MIROLIX_SocketClient pSender, MIROLIX_SocketClient pReceiver, TPC_Msg_Base pMessage) where T : TPC_Msg_Base
         {
             pMessage.createMessage();

@@ -55,6 +55,8 @@ namespace TPConnect.Tests
         [Fact]
         public void stopAllSends129()
         {
+            // a stopped service refuses the command: the click must not throw
+            _click("Readers", "Stop All");
             _click("Start Service");
             _click("Readers", "Stop All");
             Assert.Equal("129", _commands().Last());

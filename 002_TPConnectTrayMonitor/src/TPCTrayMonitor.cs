@@ -211,9 +211,12 @@ namespace TPConnect_TrayMonitor
 
         private static void pStopAll_Click(Object sender, EventArgs e)
         {
-            // Custom command 129 is handled by the service; it is sent without first checking that
-            // the service is running.
-            TPCServiceController.ExecuteCommand( 129 );
+            // Custom command 129 is handled by the service; a stopped or missing service has no
+            // readers running, so its refusal is swallowed.
+            try {
+                TPCServiceController.ExecuteCommand( 129 );
+            } catch {
+            }
         }
 
         /// <summary>
@@ -284,6 +287,8 @@ namespace TPConnect_TrayMonitor
             if (DialogResult.No == MessageBox.Show(sPrompt, "Question", MessageBoxButtons.YesNo, MessageBoxIcon.Question)) { return; }
             // Stopping the service is deliberately tied to exiting the tray app.
             stopService();
+            m_pServiceStatusTimer.Stop();
+            m_pTrayIcon.Dispose();
             Application.Exit();
         }
         #endregion

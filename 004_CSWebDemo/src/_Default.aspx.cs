@@ -71,7 +71,7 @@ namespace CSWebDemo
                 int port = 0;
                 if( strPort != string.Empty )
                 {
-                    port = System.Int32.Parse( strPort );
+                    System.Int32.TryParse( strPort, out port );
                 }
 
                 // create the communication with ClearStream

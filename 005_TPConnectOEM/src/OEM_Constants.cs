@@ -1136,16 +1136,19 @@ namespace CS.OEM
             // bitmaps written so far, not the size of this image alone. For example, bitmaps of
             // 1000, 2000 and 500 bytes append 1000, 3000 and 3500.
             sOut += mStream.Position;
+            bImage.Dispose();
 
             // The next Save appends after the medallion bytes, so this Position includes the
             // medallion's size as well.
             bImage = this.RegistrationBuyNowImage;          // OEM_IMG_REGISTRATIONFORM_BUYNOW
             bImage.Save(mStream, System.Drawing.Imaging.ImageFormat.Bmp);
             sOut += mStream.Position;
+            bImage.Dispose();
 
             bImage = this.SplashImage;                      // OEM_IMG_SPLASHSCREEN
             bImage.Save(mStream, System.Drawing.Imaging.ImageFormat.Bmp);
             sOut += mStream.Position;
+            bImage.Dispose();
 
             sOut += this.Help_CHMFileName;                  // STR_FILENAME_CHMHELPFILE
             sOut += this.Help_URLForPDF;                    // STR_URL_HELPDOC_ASPDF
@@ -1159,6 +1162,7 @@ namespace CS.OEM
             bImage = this.AboutLogo;                        // IMG_TPC_ABOUT_LOGO
             bImage.Save(mStream, System.Drawing.Imaging.ImageFormat.Bmp);
             sOut += mStream.Position;
+            bImage.Dispose();
 
             sOut += this.HelpMenu_ShowCHMHelpOption;        // BOOL_HELPMENU_SHOW_CHMHELP
             sOut += this.HelpMenu_ShowPDFHelpOption;        // BOOL_HELPMENU_SHOW_PDFHELP
@@ -1169,6 +1173,7 @@ namespace CS.OEM
             sOut += this.Enable_DataProvider_Text;          // BOOL_DATAPROVIDER_TEXT
             sOut += this.Enable_DataProvider_TP;            // BOOL_DATAPROVIDER_TP
 
+            mStream.Dispose();
             return sOut;
         }
         #endregion

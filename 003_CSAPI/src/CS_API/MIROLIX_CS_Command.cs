@@ -56,9 +56,8 @@ namespace CS_API
 
 			try {
 				tcpClient = new TcpClient();
-				// TcpClient.ReceiveTimeout is in milliseconds; the socket client waits for each reply
-				// up to the server's CommReadTimeout seconds, so these 10 ms do not cut it short.
-				tcpClient.ReceiveTimeout = 10;
+				// TcpClient.ReceiveTimeout is in milliseconds: 10 seconds.
+				tcpClient.ReceiveTimeout = 10 * 1000;
 				tcpClient.Connect(this.Host, this.Port);
 
 				socketClient = new MIROLIX_SocketClient(tcpClient);
@@ -100,6 +99,10 @@ namespace CS_API
 			catch( Exception ) {
 				socketClient = null;
 			}
+
+			// a failed login leaves no connection open
+			if( socketClient == null && tcpClient != null )
+				tcpClient.Close();
 
 			return socketClient;
 		}
