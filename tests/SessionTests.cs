@@ -184,6 +184,26 @@ namespace TPConnect.Tests
         }
 
         [Fact]
+        public void operandFieldCanBeCleared()
+        {
+            TestSession s = _load(STR_SESSION_XML);
+            MIROLIX_CalcOperand pOp = _field(s, 2).CalcFieldOptions.Formula.MathCalcsOperands[0];
+            pOp.TPField = null;
+            Assert.True(pOp.IsConstant);
+        }
+
+        [Fact]
+        public void insertedFieldChangesReachTheSession()
+        {
+            TestSession s = _load(STR_SESSION_XML);
+            List<string> aNames = new List<string>();
+            s.PropertyChanged += (o, e) => aNames.Add(e.PropertyName);
+            s.insertField(_field(s, 1));
+            _field(s, 1).ShowInGrid = true;
+            Assert.Contains("ShowInGrid", aNames);
+        }
+
+        [Fact]
         public void savedSessionReloadsWithItsUpdateOptions()
         {
             TestSession s = _load(STR_SESSION_XML);

@@ -1229,8 +1229,7 @@ namespace MIROLIX.TracerPlus.Session
                     validator.Value = 0;
                     Validators.Add(validator);
                 }
-                if (value)
-                    FirePropertyChanged("Validation_4x0_UseMinMaxForValue");
+                FirePropertyChanged("Validation_4x0_UseMinMaxForValue");
                 FirePropertyChanged("LengthValidationDecimalPlaces");
             }
         }

@@ -736,6 +736,7 @@ namespace MIROLIX.TracerPlus.Session
                 return;
 
             Fields.Remove(pFieldToRemove);
+            pFieldToRemove.PropertyChanged -= _handleFieldPropertyChanged;
             FireCollectionChanged(new CollectionChangeEventArgs(CollectionChangeAction.Remove, pFieldToRemove));
 
             _refreshFieldIndexes();
@@ -813,6 +814,8 @@ namespace MIROLIX.TracerPlus.Session
 
             // MIROLIX2004-0713
             Fields.Insert(nInsertPos, pFieldToInsert);
+            pFieldToInsert.PropertyChanged -= _handleFieldPropertyChanged;
+            pFieldToInsert.PropertyChanged += _handleFieldPropertyChanged;
 
             _refreshFieldIndexes();
 
@@ -826,7 +829,7 @@ namespace MIROLIX.TracerPlus.Session
         /// </summary>
         public virtual void insertField(MIROLIX_Field_TP pInsertAbove)
         {
-            var pNewField = new MIROLIX_Field_TP();
+            var pNewField = new MIROLIX_Field_TP(this);
             insertField(pInsertAbove, pNewField);
             return;
         } // end insertField
@@ -855,6 +858,8 @@ namespace MIROLIX.TracerPlus.Session
             int nInsertPos = nPosAt;
             if (nInsertPos < 0) nInsertPos = 0;
             Fields.Insert(nInsertPos, pNewField);
+            pNewField.PropertyChanged -= _handleFieldPropertyChanged;
+            pNewField.PropertyChanged += _handleFieldPropertyChanged;
 
             _refreshFieldIndexes();
 

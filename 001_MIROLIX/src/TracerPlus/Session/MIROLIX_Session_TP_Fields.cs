@@ -39,8 +39,11 @@ namespace MIROLIX.TracerPlus.Session
 			{
 				if (value != m_pTPField)
 				{
+					if (m_pTPField != null)
+						m_pTPField.Session.CollectionChanged -= new CollectionChangeEventHandler(Session_CollectionChanged);
 					m_pTPField = value;
-                    m_pTPField.Session.CollectionChanged += new CollectionChangeEventHandler(Session_CollectionChanged);
+					if (m_pTPField != null)
+						m_pTPField.Session.CollectionChanged += new CollectionChangeEventHandler(Session_CollectionChanged);
 				}
 			}
 		}
@@ -263,6 +266,9 @@ namespace MIROLIX.TracerPlus.Session
 		#region Settings ----	
 		public void removeAllMathCalcOperands()
 		{
+			// Cleared operands let go of their fields' sessions.
+			foreach (MIROLIX_CalcOperand pCalcOp in this.MathCalcsOperands)
+				pCalcOp.TPField = null;
 			this.MathCalcsOperands.Clear();
             // The cleared list is sent as the event element so listeners can rebuild from it.
             FireCollectionChanged(new CollectionChangeEventArgs(CollectionChangeAction.Remove, this.MathCalcsOperands));
@@ -270,6 +276,7 @@ namespace MIROLIX.TracerPlus.Session
 		public void removeMathCalcOperand(MIROLIX_CalcOperand pNewCalcOp)
 		{
             this.MathCalcsOperands.Remove(pNewCalcOp);
+			pNewCalcOp.TPField = null;
 			FireCollectionChanged(new CollectionChangeEventArgs(CollectionChangeAction.Remove, this.MathCalcsOperands));
 		}
 		public void addMathCalcOperand(MIROLIX_CalcOperand pNewCalcOp)
@@ -441,8 +448,10 @@ namespace MIROLIX.TracerPlus.Session
 						break;
 
 					// Reloading goes through addMathCalcOperand, so more than ten operands or a
-					// repeat of the same field are dropped without notice.
+					// repeat of the same field are dropped without notice, and let go of their field.
 					this.addMathCalcOperand(pCalcOp);
+					if (!this.MathCalcsOperands.Contains(pCalcOp))
+						pCalcOp.TPField = null;
 				}
 			}
 		}
