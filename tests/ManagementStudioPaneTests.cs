@@ -111,5 +111,42 @@ namespace TPConnect.Tests
             Assert.Equal(2, pDestGrid.Rows.Count);
             Assert.Equal("b", pDestGrid.Rows[1].Cells["Name"].Value);
         }
+
+        [Fact]
+        public void sessionGridShowsTheColumnsItAdds()
+        {
+            MIROLIX.TracerPlus.Controls.MIROLIX_Grid pGrid = new MIROLIX.TracerPlus.Controls.MIROLIX_Grid(null);
+            pGrid.addField(new MIROLIX.TracerPlus.Session.MIROLIX_Field_TP { Name = "Item" });
+            Assert.Equal("Item", Assert.Single(pGrid.Columns.Cast<DataGridViewColumn>()).Name);
+        }
+
+        [Fact]
+        public void syncViewerShowsStartAndStopOnceAProcessReadsFromAReader()
+        {
+            // a live profile has no tab, whose own start and stop buttons the header's would share names with
+            MIROLIX_SyncProfileMgr_TP pMgr = new MIROLIX_SyncProfileMgr_TP { SyncMgr = new MIROLIX_SyncMgr_TPC() };
+            pMgr.Profiles.Add(new MIROLIX_SyncProfile_TP { Name = "P", IsLiveProfile = true });
+            Form pViewer = show<Form>(new MIROLIX_SyncProfileMgr_Sync_Controller(pMgr).EditForm);
+            Assert.False(find(pViewer, "btnStartAll").Visible);
+
+            MIROLIX_SyncProcess_TP pProcess = new MIROLIX_SyncProcess_TP(null) { DataSet_Source = new MIROLIX_DataSet { DSNType = eMIROLIX_DSNType.DSN_Rfid } };
+            pMgr.Profiles[0].LiveSessionList.Add(new MIROLIX_Session_Live { KeySyncProcess = pProcess });
+            Assert.True(find(pViewer, "btnStartAll").Visible && find(pViewer, "btnStopAll").Visible);
+        }
+
+        [Fact]
+        public void profileControllersFollowAnotherOrRenamedProfile()
+        {
+            MIROLIX_SyncProfile_TP pNew = new MIROLIX_SyncProfile_TP();
+            pNew.SyncProcessList.Add(new MIROLIX_SyncProcess_TP(null) { Name = "Copy" });
+            MIROLIX_SyncProfile_Sync_Controller pSync = new MIROLIX_SyncProfile_Sync_Controller(new MIROLIX_SyncProfile_TP());
+            Assert.Null(pSync.CurrentProcess);
+            pSync.SyncProfile = pNew;
+            Assert.Same(pNew.SyncProcessList[0], pSync.CurrentProcess);
+
+            // a rename before the data controller's form is made
+            new MIROLIX_SyncProfile_Data_Controller(pNew);
+            pNew.Name = "Renamed";
+        }
     }
 }

@@ -334,11 +334,12 @@ namespace MIROLIX.Controls
               break;
 
             case    eMIROLIX_ViewerFormType.Tabs:
-              // Removing pages while enumerating the live TabPages collection can throw or skip
-              // pages.
-              foreach(TabPage pTab in ((TabControl)this.ViewContainer).TabPages)
+              // A copy of the pages is enumerated, as removing pages from the live TabPages
+              // collection would skip some; each page is disposed with the form it hosts.
+              foreach(TabPage pTab in new System.Collections.ArrayList(((TabControl)this.ViewContainer).TabPages))
               {
                 ((TabControl)this.ViewContainer).TabPages.Remove(pTab);
+                pTab.Dispose();
               }
               break;
           }

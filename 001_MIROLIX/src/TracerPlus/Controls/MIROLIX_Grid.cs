@@ -41,8 +41,8 @@ namespace MIROLIX.TracerPlus.Controls
             m_pParentSession;
 
         /// <summary>
-        /// Holds the columns this class manages. addField, addColumnForFieldIndex, Columns_MIROLIX
-        /// and the XML methods all work on this inner grid, not on the inherited columns.
+        /// The grid whose columns this class manages: this grid itself, so the columns that
+        /// addField, addColumnForFieldIndex and the XML methods add are the ones shown.
         /// </summary>
         private
             DataGridView
@@ -94,7 +94,7 @@ namespace MIROLIX.TracerPlus.Controls
             MIROLIX_Grid(MIROLIX_Session_TP pParent)
         {
             m_pParentSession = pParent;
-            m_pControl = new DataGridView();
+            m_pControl = this;
         }
 
         #endregion

@@ -157,16 +157,17 @@ using MIROLIX.Data;
                 ListChangedEventArgs e)
         {
             // A reset, add or remove has no property descriptor and always rebuilds the view. A
-            // property change goes on only when it is the Name property.
+            // data source change switches the sync mode first; a property change goes on only
+            // when it is the Name property.
             if(e.PropertyDescriptor != null)
             {
-                if(!e.PropertyDescriptor.DisplayName.Equals("Name"))
-                {
-                    return;
-                }
                 if(e.PropertyDescriptor.DisplayName.Equals("DataSet_Source"))
                 {
                     _setSyncFormToSyncMode();
+                }
+                if(!e.PropertyDescriptor.DisplayName.Equals("Name"))
+                {
+                    return;
                 }
             }
             _initProfileTree();
@@ -233,6 +234,7 @@ using MIROLIX.Data;
             // The tree is rebuilt from scratch on each call, so it always reflects the current
             // profile list.
             tv.Nodes.Clear();
+            tv.AfterSelect -= new TreeViewEventHandler(pTreeList_AfterSelect);
             tv.AfterSelect += new TreeViewEventHandler(pTreeList_AfterSelect);
 
             TreeNode nodeProjectNode = new TreeNode();

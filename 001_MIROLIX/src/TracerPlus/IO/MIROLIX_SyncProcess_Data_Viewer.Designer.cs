@@ -23,6 +23,11 @@ namespace MIROLIX.TracerPlus.IO
             {
                 components.Dispose();
             }
+            // The sync process outlives this viewer, so it must not keep the viewer's handler.
+            if (disposing && (m_pController != null))
+            {
+                m_pController.SyncProcess.PropertyChanged -= new System.ComponentModel.PropertyChangedEventHandler(_handleSyncProcess_PropertyChanged);
+            }
             base.Dispose(disposing);
         }
 

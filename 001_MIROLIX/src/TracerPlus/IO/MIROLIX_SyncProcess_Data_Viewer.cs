@@ -45,7 +45,8 @@ namespace MIROLIX.TracerPlus.IO
             if (Controller == null)
                 return;
 
-            // Any exception here is swallowed, leaving the tab pages unchanged.
+            // An exception here leaves the tab pages unchanged and goes to the profile's event
+            // logger.
             try
             {
                 Form pForm = Controller.SourceDataSetForm;
@@ -68,8 +69,10 @@ namespace MIROLIX.TracerPlus.IO
                         tabControlSyncProfileData.TabPages.Remove(tabSource);
                 }
             }
-            catch (System.Exception )
+            catch (System.Exception ex)
             {
+                if (Controller.SyncProcess.ParentProfile != null && Controller.SyncProcess.ParentProfile.EventLogger != null)
+                    Controller.SyncProcess.ParentProfile.EventLogger.logException(ex);
             }
         }
 
@@ -98,8 +101,10 @@ namespace MIROLIX.TracerPlus.IO
                 }
 
             }
-            catch (System.Exception)
+            catch (System.Exception ex)
             {
+                if (Controller.SyncProcess.ParentProfile != null && Controller.SyncProcess.ParentProfile.EventLogger != null)
+                    Controller.SyncProcess.ParentProfile.EventLogger.logException(ex);
             }
         }
         private void _handleSyncProcess_PropertyChanged(object sender, System.ComponentModel.PropertyChangedEventArgs e)

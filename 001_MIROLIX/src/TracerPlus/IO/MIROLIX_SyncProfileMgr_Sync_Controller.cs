@@ -176,9 +176,9 @@ namespace MIROLIX.TracerPlus.IO
 
             pProfileTreeView.Nodes.Clear();
 
-            // The handler is added again on every rebuild, so each rebuild adds another
-            // AfterSelect subscription and a selection then calls setActiveProfile once per
-            // subscription.
+            // Removing before adding keeps one AfterSelect subscription however often the tree
+            // is rebuilt.
+            pProfileTreeView.AfterSelect -= new TreeViewEventHandler(pTreeList_AfterSelect);
             pProfileTreeView.AfterSelect += new TreeViewEventHandler(pTreeList_AfterSelect);
 
             TreeNode pProjNode = new TreeNode();
@@ -370,11 +370,13 @@ namespace MIROLIX.TracerPlus.IO
                 }
             }
 
-            // In start/stop mode only the sync-all button is hidden; the start and stop buttons
-            // keep their current visibility and are docked left side by side.
+            // In start/stop mode the sync-all button is hidden; the start and stop buttons are
+            // shown, docked left side by side.
             if(bActiveProfileExists)
             {
                 temp1.Visible = false;
+                temp2.Visible = true;
+                temp3.Visible = true;
                 temp2.Dock = DockStyle.Left;
                 temp3.Dock = DockStyle.Left;
 
@@ -452,6 +454,7 @@ namespace MIROLIX.TracerPlus.IO
                 if (pTabPage.Tag == pProfile)
                 {
                     pTabControl.TabPages.Remove(pTabPage);
+                    pTabPage.Dispose();
                 }
             }
         }

@@ -155,10 +155,17 @@ namespace MIROLIX.TracerPlus.IO
             {
                 if ( value != m_pProfile )
                 {
-                    // The handler on a replaced profile stays attached. Reassigning the same
+                    // The handler moves from a replaced profile to the new one. Reassigning the same
                     // instance is skipped, so the handler is not added twice.
+                    if ( m_pProfile != null )
+                        m_pProfile.PropertyChanged -= new PropertyChangedEventHandler( Profile_PropertyChanged );
                     m_pProfile = value;
                     m_pProfile.PropertyChanged += new PropertyChangedEventHandler( Profile_PropertyChanged );
+                    // Binding sources already made follow the new profile's lists.
+                    if ( m_pBSSyncProcess != null )
+                        m_pBSSyncProcess.DataSource = m_pProfile.SyncProcessList;
+                    if ( m_pBSLiveSession != null )
+                        m_pBSLiveSession.DataSource = m_pProfile.LiveSessionList;
                 }
             }
         }
@@ -173,9 +180,9 @@ namespace MIROLIX.TracerPlus.IO
             if ( m_pProfile == null )
                 return;
 
-           // Only a Name change is mirrored to the form title. This assumes EditForm has been
-           // created, because m_pEditForm is used directly here.
-           if ( e.PropertyName.Equals( "Name" ) )
+           // Only a Name change is mirrored to the form title, and only once EditForm has been
+           // created.
+           if ( e.PropertyName.Equals( "Name" ) && m_pEditForm != null )
             {
                 m_pEditForm.Text = m_pProfile.Name;
             }
@@ -197,8 +204,7 @@ namespace MIROLIX.TracerPlus.IO
                     m_pBSSyncProcess.CurrentChanged -= new EventHandler( _handleCurrentSyncProcChanged );
                     m_pBSSyncProcess.CurrentChanged += new EventHandler( _handleCurrentSyncProcChanged );
 
-                    // Bound to the profile current at first access. A later SyncProfile change
-                    // does not rebind this source.
+                    // Bound to the current profile; the SyncProfile setter rebinds it to a new one.
                     m_pBSSyncProcess.DataSource = this.SyncProfile.SyncProcessList;
                 }
                 return m_pBSSyncProcess;

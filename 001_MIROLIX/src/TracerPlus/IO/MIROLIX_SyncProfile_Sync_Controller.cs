@@ -69,11 +69,16 @@ namespace MIROLIX.TracerPlus.IO
             {
                 if (value != m_pProfile)
                 {
+                    // The replaced profile loses the handler, so its changes no longer reach this
+                    // controller.
+                    if (m_pProfile != null) { m_pProfile.PropertyChanged -= new PropertyChangedEventHandler(_handleProfilePropertyChanged); }
                     m_pProfile = value;
                     // The handler is removed before it is added, so assigning a profile that was
                     // already hooked up does not make it fire twice.
                     m_pProfile.PropertyChanged -= new PropertyChangedEventHandler(_handleProfilePropertyChanged);
                     m_pProfile.PropertyChanged += new PropertyChangedEventHandler(_handleProfilePropertyChanged);
+                    // A binding source already made follows the new profile's processes.
+                    if (m_pBSSyncProcess != null) { m_pBSSyncProcess.DataSource = m_pProfile.SyncProcessList; }
                 }
             }
         }
@@ -85,8 +90,8 @@ namespace MIROLIX.TracerPlus.IO
                 if (m_pBSSyncProcess == null)
                 {
                     BindingSource bs = new BindingSource();
-                    // The source is tied to the process list of the profile current at first
-                    // access. It is created once and kept after that.
+                    // The source is created once and kept after that; the SyncProfile setter
+                    // points it at a new profile's process list.
                     bs.DataSource = this.SyncProfile.SyncProcessList;
                     m_pBSSyncProcess = bs;
                     // Removing before adding keeps the list-changed handler attached only once.
