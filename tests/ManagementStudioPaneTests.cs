@@ -123,15 +123,16 @@ namespace TPConnect.Tests
         [Fact]
         public void syncViewerShowsStartAndStopOnceAProcessReadsFromAReader()
         {
-            // a live profile has no tab, whose own start and stop buttons the header's would share names with
             MIROLIX_SyncProfileMgr_TP pMgr = new MIROLIX_SyncProfileMgr_TP { SyncMgr = new MIROLIX_SyncMgr_TPC() };
-            pMgr.Profiles.Add(new MIROLIX_SyncProfile_TP { Name = "P", IsLiveProfile = true });
+            pMgr.Profiles.Add(new MIROLIX_SyncProfile_TP { Name = "P" });
             Form pViewer = show<Form>(new MIROLIX_SyncProfileMgr_Sync_Controller(pMgr).EditForm);
-            Assert.False(find(pViewer, "btnStartAll").Visible);
+            // the header's buttons, not the same-named ones of the profile's tab
+            Func<string, Control> header = s => pViewer.Controls.Find(s, true).Single(c => c.FindForm() == pViewer);
+            Assert.False(header("btnStartAll").Visible);
 
-            MIROLIX_SyncProcess_TP pProcess = new MIROLIX_SyncProcess_TP(null) { DataSet_Source = new MIROLIX_DataSet { DSNType = eMIROLIX_DSNType.DSN_Rfid } };
-            pMgr.Profiles[0].LiveSessionList.Add(new MIROLIX_Session_Live { KeySyncProcess = pProcess });
-            Assert.True(find(pViewer, "btnStartAll").Visible && find(pViewer, "btnStopAll").Visible);
+            pMgr.Profiles[0].SyncProcessList.Add(new MIROLIX_SyncProcess_TP(null) { DataSet_Source = new MIROLIX_DataSet { DSNType = eMIROLIX_DSNType.DSN_Rfid } });
+            Assert.True(header("btnStartAll").Visible && header("btnStopAll").Visible);
+            Assert.False(header("btnSyncAll").Visible);
         }
 
         [Fact]

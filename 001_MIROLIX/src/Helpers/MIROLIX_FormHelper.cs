@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace MIROLIX.Helpers
@@ -37,7 +38,9 @@ namespace MIROLIX.Helpers
         }
 
         /// <summary>
-        /// The control named sName among pParent's nested controls, or null.
+        /// The control named sName among pParent's nested controls, or null. The search goes level
+        /// by level, so a form's own control is found before a same-named one of a form it hosts
+        /// deeper down.
         /// </summary>
         public static Control getControlByName(Control pParent, string sName)
         {
@@ -45,8 +48,20 @@ namespace MIROLIX.Helpers
             {
                 return null;
             }
-            Control[] pFound = pParent.Controls.Find(sName, true);
-            return pFound.Length > 0 ? pFound[0] : null;
+            Queue<Control> aLevel = new Queue<Control>();
+            aLevel.Enqueue(pParent);
+            while (aLevel.Count > 0)
+            {
+                foreach (Control pChild in aLevel.Dequeue().Controls)
+                {
+                    if (string.Equals(pChild.Name, sName, StringComparison.OrdinalIgnoreCase))
+                    {
+                        return pChild;
+                    }
+                    aLevel.Enqueue(pChild);
+                }
+            }
+            return null;
         }
     }
 }
