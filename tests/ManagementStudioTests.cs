@@ -126,9 +126,9 @@ namespace TPConnect.Tests
         /// <summary>
         /// Answers the next modal message box with eResult from inside its modal loop.
         /// </summary>
-        private static void answerMessageBox(DialogResult eResult)
+        private static void answerMessageBox(DialogResult eResult, int nDelay = 100)
         {
-            System.Windows.Forms.Timer pTimer = new System.Windows.Forms.Timer { Interval = 100 };
+            System.Windows.Forms.Timer pTimer = new System.Windows.Forms.Timer { Interval = nDelay };
             pTimer.Tick += (s, e) =>
             {
                 foreach (Form pForm in Application.OpenForms)
@@ -358,6 +358,116 @@ namespace TPConnect.Tests
             field<ToolStripMenuItem>(pMain, "exitToolStripMenuItem").PerformClick();
             Assert.True(pMain.IsDisposed);
             Assert.Equal(eMIROLIX_ServerState.SyncServerState_Stopped, pServer.ServerStatus.ServerState);
+        }
+
+        [Fact]
+        public void yesAtTheSavePromptOpensTheNextProjectUnlessTheSaveFails()
+        {
+            frmMainContainer pMain = newMain();
+            string sFile = saveProject();
+            string sOther = m_sDir + "Other.tcproj";
+            new MIROLIX_SyncProfileMgr_TP { Name = "Other" }.toXml(sOther);
+            pMain.TheApp.openExistingProject(sFile);
+            pMain.TheApp.ProfileMgr.ProfilePropertyChanged = true;
+
+            // The project's file cannot be written: the failure is shown and the changed project stays open
+            File.Delete(sFile);
+            Directory.CreateDirectory(sFile);
+            answerMessageBox(DialogResult.Yes);
+            answerMessageBox(DialogResult.OK, 1000);
+            Assert.False(pMain.TheApp.openExistingProject(sOther));
+            Assert.True(pMain.TheApp.ProfileMgr.ProfilePropertyChanged);
+
+            Directory.Delete(sFile);
+            answerMessageBox(DialogResult.Yes);
+            Assert.True(pMain.TheApp.openExistingProject(sOther));
+            Assert.Equal("Other", pMain.TheApp.ProfileMgr.Name);
+            Assert.Contains("\"P\"", File.ReadAllText(sFile));
+            // an application without a main window opens a project too
+            Assert.True(new MIROLIX_Application_TPC().openExistingProject(sFile));
+        }
+
+        [Fact]
+        public void exportAsWritesThePickedFileIntoItsNewFolder()
+        {
+            frmMainContainer pMain = newMain();
+            pMain.TheApp.openExistingProject(saveProject());
+            // The save dialog: Exp.tce typed and saved; any further dialog is cancelled
+            int nDialogs = 0;
+            System.Windows.Forms.Timer pTimer = new System.Windows.Forms.Timer { Interval = 100 };
+            pTimer.Tick += (s, e) =>
+            {
+                foreach (Form pForm in Application.OpenForms)
+                {
+                    if (pForm.Modal && nDialogs++ == 0)
+                    {
+                        pForm.ActiveControl.Text = m_sDir + "Exp.tce";
+                        ((IButtonControl)pForm.AcceptButton).PerformClick();
+                        return;
+                    }
+                    else if (pForm.Modal)
+                    {
+                        pForm.DialogResult = DialogResult.Cancel;
+                        return;
+                    }
+                }
+            };
+            pTimer.Start();
+            pMain.TheApp.exportAsProject();
+            pTimer.Dispose();
+
+            Assert.Equal(1, nDialogs);
+            Assert.Contains("\"P\"", File.ReadAllText(m_sDir + "Exp" + Path.DirectorySeparatorChar + "Exp.tce"));
+        }
+
+        [Fact]
+        public void syncActivityWindowClosesAfterTheSynchronizePaneWasClosed()
+        {
+            frmMainContainer pMain = newMain();
+            pMain.TheApp.openExistingProject(saveProject());
+            showBehindTheCheck(pMain);
+            field<Button>(pMain, "btnSynchronize").PerformClick();
+            field<ToolStripButton>(pMain, "toolNew").PerformClick();
+
+            // Its sync viewer went with the pane: the window says so, and closes
+            answerMessageBox(DialogResult.OK);
+            field<ToolStripMenuItem>(pMain, "syncActivityToolStripMenuItem").PerformClick();
+            frmActivityMonitor pMonitor = null;
+            foreach (Form pForm in Application.OpenForms)
+            {
+                pMonitor = (pForm as frmActivityMonitor) ?? pMonitor;
+            }
+            m_aForms.Add(pMonitor);
+            pMonitor.Close();
+            Application.DoEvents();
+            Assert.True(pMonitor.IsDisposed);
+        }
+
+        [Fact]
+        public void sendCommandClosesItsConnectionAndAServerStartOnATakenPortIsLogged()
+        {
+            MIROLIX_Application_TPC pApp = newMain().TheApp;
+            // Tools > Send Command talks to port 4403; its connection ends also after a refused login.
+            // The server is started off the window's thread, so it answers the window's Send at once.
+            pApp.ApplicationPrefs.SyncServerPort = 4403;
+            Thread pStart = new Thread(pApp.startServer);
+            pStart.Start();
+            pStart.Join();
+            MIROLIX_SocketServer_TPC pServer = pApp.SyncMgr.TPConnectServer;
+            foreach (bool bAccept in new[] { true, false })
+            {
+                pServer.AcceptCommandMessages = bAccept;
+                ((Button)find(show(new MIROLIX.TPConnect.ManagementStudio.src.core.frmCommandWindow()), "btnSend")).PerformClick();
+                waitFor(() => pServer.ServerStatus.ClientCount == 0);
+            }
+
+            pApp.stopServer();
+            TcpListener pTaken = new TcpListener(IPAddress.Any, 0);
+            pTaken.Start();
+            pApp.ApplicationPrefs.SyncServerPort = ((IPEndPoint)pTaken.LocalEndpoint).Port;
+            pApp.startServer();
+            pTaken.Stop();
+            Assert.Contains("SocketException", File.ReadAllText(pApp.EventLogger.LogFilenameWithPath));
         }
     }
 }

@@ -480,14 +480,14 @@ namespace MIROLIX.TPConnect
             {
                 if (m_ciCurrentCulture == null)
                 {
-                    // The culture is cached on the first set only. Later values are parsed, which
-                    // throws on an invalid name, but the first culture stays applied.
+                    // The culture is cached on the first set only; each set applies its own
+                    // culture, and an invalid name throws.
                     m_ciCurrentCulture = new CultureInfo(value);
                 }
 
                 CultureInfo pci = new CultureInfo(value);
-                Thread.CurrentThread.CurrentCulture = m_ciCurrentCulture;
-                Thread.CurrentThread.CurrentUICulture = m_ciCurrentCulture;
+                Thread.CurrentThread.CurrentCulture = pci;
+                Thread.CurrentThread.CurrentUICulture = pci;
 
             }
         }
@@ -643,8 +643,9 @@ namespace MIROLIX.TPConnect
                 SyncMgr.TPConnectServer.EventLogger.LoggingLevel = EventLogger.LoggingLevel;
                 SyncMgr.TPConnectServer.startServer();
             }
-            catch
+            catch (Exception ex)
             {
+                EventLogger.logException(ex);
             }
             finally
             {
@@ -783,12 +784,12 @@ namespace MIROLIX.TPConnect
                 {   // Create a new folder for the project if the user doesn't select a folder that is 
                     // already existing.
                     ProfileMgr.WorkingDirectory = MIROLIX_GenHelper.MakeDirEndInSlash(MIROLIX_GenHelper.MakeDirEndInSlash(sPath) + sFilename);
+                    System.IO.Directory.CreateDirectory(ProfileMgr.WorkingDirectory);
                 }
 
-                // The path is set here, but exportCurrentProject shows its own dialog and
-                // overwrites ExportFilenameWithPath with the user's second choice.
+                // The path is set here, so exportCurrentProject writes it without its own dialog.
                 ProfileMgr.ExportFilenameWithPath = ProfileMgr.WorkingDirectory + sFilename + ".tce";
-                this.exportCurrentProject();
+                this.exportCurrentProject(false);
             }
         }
                 
@@ -809,7 +810,10 @@ namespace MIROLIX.TPConnect
 
             if (dlgOpenProject.ShowDialog() == DialogResult.OK)
             {   
-                this.openExistingProject(dlgOpenProject.FileName);
+                if (!this.openExistingProject(dlgOpenProject.FileName))
+                {
+                    return false;
+                }
             }
             else
             {
@@ -885,9 +889,11 @@ namespace MIROLIX.TPConnect
             }
             finally
             {
-                // MainForm is checked for null before the wait cursor is set, but it is used here
-                // without a check. A null MainForm therefore throws from the finally block.
-                MainForm.Cursor = System.Windows.Forms.Cursors.Default;
+                // MainForm is null for an application made without a main window.
+                if (MainForm != null)
+                {
+                    MainForm.Cursor = System.Windows.Forms.Cursors.Default;
+                }
                 Application.UseWaitCursor = false;
             }
 
@@ -1333,9 +1339,11 @@ namespace MIROLIX.TPConnect
             }
 
 
+            bool bSaved = false;
             try
             {
                 ProfileMgr.toXml(sFilename);
+                bSaved = true;
                 MIROLIX_Recent_Project pProject = new MIROLIX_Recent_Project(sFilename, ProfileMgr.Name);
 
                 this.ApplicationPrefs.insertRecentProjectToTop(pProject);
@@ -1343,12 +1351,13 @@ namespace MIROLIX.TPConnect
             catch (Exception ex)
             {
                 EventLogger.logException(ex);                
+                MessageBox.Show("Unable to save the project:\r\n" + ex.Message);
             }
             finally
             {                                
-                // This runs even when toXml threw. A dirty project is still flagged as needing a
-                // service restart, and its dirty flag is cleared even though the save failed.
-                if (ProfileMgr.ProfilePropertyChanged == true)
+                // A dirty project that was written is flagged as needing a service restart and
+                // its dirty flag is cleared; a failed save keeps it dirty.
+                if (bSaved && ProfileMgr.ProfilePropertyChanged == true)
                 {
                     ApplicationPrefs.PendingServiceChanges = true;
                     this.showRestartDialog();
@@ -1360,7 +1369,7 @@ namespace MIROLIX.TPConnect
         /// <summary>
         /// Exports the current project
         /// </summary>
-        public void exportCurrentProject()
+        public void exportCurrentProject(bool bShowDialog = true)
         {
 
             SaveFileDialog dlgSaveProject = null;
@@ -1387,7 +1396,7 @@ namespace MIROLIX.TPConnect
                 } 
                 dlgSaveProject.Filter = sProjectExportDialogFilter;
                 dlgSaveProject.DefaultExt = ".tce";
-                if (dlgSaveProject.ShowDialog() == DialogResult.OK)
+                if (bShowDialog && dlgSaveProject.ShowDialog() == DialogResult.OK)
                 {
                     // Store the last folder used (system preference)
                     string sPath = System.IO.Path.GetDirectoryName(dlgSaveProject.FileName);
@@ -1398,7 +1407,7 @@ namespace MIROLIX.TPConnect
 
                     ProfileMgr.ExportFilenameWithPath = ProfileMgr.WorkingDirectory + sFilename + ".tce";
                 }
-                else
+                else if (bShowDialog)
                 {
                     return;
                 }

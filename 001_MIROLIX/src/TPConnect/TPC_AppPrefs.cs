@@ -865,14 +865,15 @@ namespace MIROLIX.TPConnect
         }
 
         /// <summary>
-        /// A writer failure is only logged; the writer is not closed on that path and the file may
+        /// A writer failure is only logged; the writer is closed on that path too, and the file may
         /// be left partial.
         /// </summary>
         public void toXml(string sFilename)
         {
+            XmlTextWriter writer = null;
             try
             {
-                XmlTextWriter writer = new XmlTextWriter(sFilename, System.Text.Encoding.UTF8);
+                writer = new XmlTextWriter(sFilename, System.Text.Encoding.UTF8);
                 writer.Formatting = Formatting.Indented;
                 writer.Indentation = 4;
                 writer.WriteStartDocument();
@@ -887,6 +888,8 @@ namespace MIROLIX.TPConnect
             catch (Exception pException)
             {
                 this.EventLogger.logException(pException);
+                if (writer != null)
+                    writer.Close();
             }
         }
 

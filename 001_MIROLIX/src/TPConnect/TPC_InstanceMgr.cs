@@ -277,10 +277,16 @@ namespace MIROLIX.TPConnect
             catch (Exception rException)
             {
                 EventLogger.logException(rException);
-                // On a write error the writer is still closed, so a partly written file can remain
-                // on disk.
-                pXmlDest.Flush();
-                pXmlDest.Close();
+                // On a write error the writer is still closed, even when flushing fails again, so
+                // a partly written file can remain on disk.
+                try
+                {
+                    pXmlDest.Flush();
+                }
+                finally
+                {
+                    pXmlDest.Close();
+                }
             }
         }
 

@@ -9,14 +9,14 @@ namespace MIROLIX.TPConnect.Help
     public class MIROLIX_HelpProvider_TPC : MIROLIX_HelpProvider
     {
         /// <summary>
-        /// Relative file name, so the help system resolves it against its own search rules rather
-        /// than a fixed install folder.
+        /// The help file's name; it is looked for in the program's folder, whatever the working
+        /// directory.
         /// </summary>
         const string FILE_TPC_HELP = "TPConnect_UserGuide.chm";
 
         public MIROLIX_HelpProvider_TPC()
         {
-            HelpNamespace = FILE_TPC_HELP;
+            HelpNamespace = MIROLIX_GenHelper.MakeDirEndInSlash(System.IO.Path.GetDirectoryName(Application.ExecutablePath)) + FILE_TPC_HELP;
         }
     }
 }

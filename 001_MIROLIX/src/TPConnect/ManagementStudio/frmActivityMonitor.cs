@@ -167,8 +167,8 @@ namespace MIROLIX.TPConnect.ManagementStudio
         /// </summary>
         private void frmActivityMonitor_Load(object sender, System.EventArgs e)
         {
-            // Any exception is swallowed. A failure with the sync viewer therefore also leaves the
-            // server tab empty and the socket server controller unset.
+            // A failure is shown. A failure with the sync viewer also leaves the server tab empty
+            // and the socket server controller unset.
             try 
             {
                 MIROLIX_SyncMgr_TPC_Viewer pSyncViewer = m_pSyncController.getEmbeddableEditForm();
@@ -190,7 +190,10 @@ namespace MIROLIX.TPConnect.ManagementStudio
                 pSocketServerViewer.Show();
 
             }
-            catch {}
+            catch (Exception ex)
+            {
+                MessageBox.Show("Error showing the activity:\r\n" + ex.Message);
+            }
 
         }
 
@@ -203,8 +206,11 @@ namespace MIROLIX.TPConnect.ManagementStudio
             ((Form)m_pSyncController.EditForm).Close();
             m_pSyncController.EditForm = null;
 
-            m_pSocketServerController.EditForm.Close();
-            m_pSocketServerController.EditForm = null;
+            if (m_pSocketServerController != null)
+            {
+                m_pSocketServerController.EditForm.Close();
+                m_pSocketServerController.EditForm = null;
+            }
         }
         #endregion
 	}

@@ -148,6 +148,7 @@ namespace MIROLIX.TPConnect.ManagementStudio
 				// Setting Text also updates the prefs through the OnPropertyChanged binding.
 				txtDefaultProjectLocation.Text = pFolderBrowser.SelectedPath;
 			}
+			pFolderBrowser.Dispose();
 		}
 
 		private void			btnSelectActiveProject_Click(object sender, EventArgs e)
@@ -170,6 +171,7 @@ namespace MIROLIX.TPConnect.ManagementStudio
 				// Writes to the prefs through the text box binding, like the folder picker.
 				txtSyncServiceActiveProject.Text = pFileBrowser.FileName;
 			}
+			pFileBrowser.Dispose();
 		}
 		#endregion
 	}

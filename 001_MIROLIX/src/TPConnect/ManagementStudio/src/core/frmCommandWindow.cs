@@ -18,8 +18,8 @@ namespace MIROLIX.TPConnect.ManagementStudio.src.core
 		{
 			// Each click opens a new connection to the local sync server on port 4403.
 			TcpClient		pClient = new TcpClient();
-			// ReceiveTimeout is in milliseconds.
-			pClient.ReceiveTimeout = 10;
+			// ReceiveTimeout is in milliseconds: 10 seconds.
+			pClient.ReceiveTimeout = 10000;
 			pClient.Connect("localhost", 4403);
 
 			MIROLIX_SocketClient_TPC	pSocket = new MIROLIX_SocketClient_TPC(pClient);
@@ -47,8 +47,15 @@ namespace MIROLIX.TPConnect.ManagementStudio.src.core
 				if (pLoginResponse == null || pLoginResponse.Approved == false)
 				{
 					// It didn't work
+					pClient.Close();
 					return;
 				}
+			}
+			else
+			{
+				// The login was not sent, so the command is not sent either.
+				pClient.Close();
+				return;
 			}
 		
 
@@ -68,6 +75,7 @@ namespace MIROLIX.TPConnect.ManagementStudio.src.core
 					txtResponse.Text = pRespList.getRawMessageAsString();
 				}
 			}
+			pClient.Close();
 		}
 	}
 }
