@@ -124,6 +124,7 @@ namespace TPConnect.Tests
         public void syncViewerShowsStartAndStopOnceAProcessReadsFromAReader()
         {
             MIROLIX_SyncProfileMgr_TP pMgr = new MIROLIX_SyncProfileMgr_TP { SyncMgr = new MIROLIX_SyncMgr_TPC() };
+            new MIROLIX_SyncMgr_TPC_Controller().addSyncMgr(pMgr.SyncMgr);
             pMgr.Profiles.Add(new MIROLIX_SyncProfile_TP { Name = "P" });
             Form pViewer = show<Form>(new MIROLIX_SyncProfileMgr_Sync_Controller(pMgr).EditForm);
             // the header's buttons, not the same-named ones of the profile's tab

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
@@ -421,7 +422,7 @@ namespace TPConnect.Tests
         }
 
         [Fact]
-        public void syncActivityWindowClosesAfterTheSynchronizePaneWasClosed()
+        public void syncActivityShowsAfterTheSynchronizePaneWasClosed()
         {
             frmMainContainer pMain = newMain();
             pMain.TheApp.openExistingProject(saveProject());
@@ -429,8 +430,7 @@ namespace TPConnect.Tests
             field<Button>(pMain, "btnSynchronize").PerformClick();
             field<ToolStripButton>(pMain, "toolNew").PerformClick();
 
-            // Its sync viewer went with the pane: the window says so, and closes
-            answerMessageBox(DialogResult.OK);
+            // The sync viewer went with the pane and is made anew: both tabs show, and the window closes
             field<ToolStripMenuItem>(pMain, "syncActivityToolStripMenuItem").PerformClick();
             frmActivityMonitor pMonitor = null;
             foreach (Form pForm in Application.OpenForms)
@@ -438,31 +438,39 @@ namespace TPConnect.Tests
                 pMonitor = (pForm as frmActivityMonitor) ?? pMonitor;
             }
             m_aForms.Add(pMonitor);
+            Assert.False(Assert.Single(field<TabPage>(pMonitor, "tabSyncActivity").Controls.Cast<Control>()).IsDisposed);
+            Assert.Single(field<TabPage>(pMonitor, "tabServer").Controls);
             pMonitor.Close();
             Application.DoEvents();
             Assert.True(pMonitor.IsDisposed);
         }
 
         [Fact]
-        public void sendCommandClosesItsConnectionAndAServerStartOnATakenPortIsLogged()
+        public void sendCommandShowsTheDevicesAndClosesItsConnection()
         {
             MIROLIX_Application_TPC pApp = newMain().TheApp;
-            // Tools > Send Command talks to port 4403; its connection ends also after a refused login.
-            // The server is started off the window's thread, so it answers the window's Send at once.
+            // Tools > Send Command talks to port 4403, to the server started on the window's thread;
+            // its connection ends also after a refused login.
             pApp.ApplicationPrefs.SyncServerPort = 4403;
-            Thread pStart = new Thread(pApp.startServer);
-            pStart.Start();
-            pStart.Join();
+            pApp.startServer();
             MIROLIX_SocketServer_TPC pServer = pApp.SyncMgr.TPConnectServer;
             foreach (bool bAccept in new[] { true, false })
             {
                 pServer.AcceptCommandMessages = bAccept;
-                ((Button)find(show(new MIROLIX.TPConnect.ManagementStudio.src.core.frmCommandWindow()), "btnSend")).PerformClick();
+                Form pWindow = show(new MIROLIX.TPConnect.ManagementStudio.src.core.frmCommandWindow());
+                ((Button)find(pWindow, "btnSend")).PerformClick();
+                Assert.Equal(bAccept, find(pWindow, "txtResponse").Text.Contains("DeviceList"));
                 waitFor(() => pServer.ServerStatus.ClientCount == 0);
             }
 
             pApp.stopServer();
-            TcpListener pTaken = new TcpListener(IPAddress.Any, 0);
+        }
+
+        [Fact]
+        public void aServerStartOnATakenPortIsLogged()
+        {
+            MIROLIX_Application_TPC pApp = newMain().TheApp;
+            TcpListener pTaken = new TcpListener(IPAddress.Loopback, 0);
             pTaken.Start();
             pApp.ApplicationPrefs.SyncServerPort = ((IPEndPoint)pTaken.LocalEndpoint).Port;
             pApp.startServer();

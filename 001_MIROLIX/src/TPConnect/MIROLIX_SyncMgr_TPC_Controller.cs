@@ -105,7 +105,8 @@ namespace MIROLIX.TPConnect
         {
             get
             {
-                if (m_pEditForm == null)
+                // A view disposed with the pane that embedded it is made anew.
+                if (m_pEditForm == null || m_pEditForm.IsDisposed)
                 {
                     m_pEditForm = new MIROLIX_SyncMgr_TPC_Viewer();
                     m_pEditForm.Controller = this;

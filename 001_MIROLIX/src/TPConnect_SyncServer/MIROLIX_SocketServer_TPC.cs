@@ -265,17 +265,16 @@ namespace TPConnect_SyncServer
                     }
                 case eTPC_CommandRequestType.RequestDeviceList:
                     {
+                        // Read here, not on the UI thread: the Send Command window waits for this
+                        // reply on the UI thread.
                         TPC_Msg_CommandResponse_DeviceList pResponse = new TPC_Msg_CommandResponse_DeviceList(pClient);
-                        _invoke(delegate
+                        if (m_pProfileMgr != null)
                         {
-                            if (m_pProfileMgr != null)
+                            foreach (MIROLIX_Device_Rfid pReader in m_pProfileMgr.DeviceMgr.ReaderList)
                             {
-                                foreach (MIROLIX_Device_Rfid pReader in m_pProfileMgr.DeviceMgr.ReaderList)
-                                {
-                                    pResponse.DeviceList.Add(pReader);
-                                }
+                                pResponse.DeviceList.Add(pReader);
                             }
-                        });
+                        }
                         return pResponse;
                     }
                 case eTPC_CommandRequestType.StartDevice:
