@@ -432,11 +432,7 @@ namespace TPConnect.Tests
 
             // The sync viewer went with the pane and is made anew: both tabs show, and the window closes
             field<ToolStripMenuItem>(pMain, "syncActivityToolStripMenuItem").PerformClick();
-            frmActivityMonitor pMonitor = null;
-            foreach (Form pForm in Application.OpenForms)
-            {
-                pMonitor = (pForm as frmActivityMonitor) ?? pMonitor;
-            }
+            frmActivityMonitor pMonitor = Application.OpenForms.OfType<frmActivityMonitor>().Single();
             m_aForms.Add(pMonitor);
             Assert.False(Assert.Single(field<TabPage>(pMonitor, "tabSyncActivity").Controls.Cast<Control>()).IsDisposed);
             Assert.Single(field<TabPage>(pMonitor, "tabServer").Controls);
@@ -462,8 +458,6 @@ namespace TPConnect.Tests
                 Assert.Equal(bAccept, find(pWindow, "txtResponse").Text.Contains("DeviceList"));
                 waitFor(() => pServer.ServerStatus.ClientCount == 0);
             }
-
-            pApp.stopServer();
         }
 
         [Fact]
